@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PointMLite.View;
 using PointMLite.ViewModel;
 using System;

@@ -15,6 +15,8 @@ namespace Model.Repository.Implementation
             _dbContext = dbContext;
         }
 
+        public PointDictionary Get(Guid id) => _dbContext.PointDictionary.FirstOrDefault(x => x.Id == id);
+
         public void Save(PointDictionary entity)
         {
             if (_dbContext.PointDictionary.Any(it => it.MarkId == entity.MarkId))

@@ -19,7 +19,7 @@ using VoyageWPF.DB;
 using Model.Repository;
 using Model.Repository.EntityFramework;
 using Model.Repository.IoC;
-using Microsoft.Practices.Unity;
+using Unity;
 using VoyageWPF.Model.Mappers;
 using System.Windows.Threading;
 
