@@ -2,7 +2,6 @@ namespace PointMLite.View
 {
     using System;
     using System.Windows;
-    using PointMLite.DataSource;
     using VoyageWPF.Model.MVVMCore;
     using VoyageWPF.Events;
     using PointMLite.ViewModel;

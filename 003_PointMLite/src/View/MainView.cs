@@ -5,7 +5,6 @@ namespace PointMLite.View
     using System.Windows.Input;
     using Microsoft.Practices.Prism.Events;
     using VoyageWPF.Model.MVVMCore;
-    using PointMLite.DataSource;
     using PointMLite.ViewModel;
     using VoyageWPF.Common.Converters;
     using VoyageWPF.Events;

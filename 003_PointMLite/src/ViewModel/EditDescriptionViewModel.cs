@@ -4,7 +4,6 @@ namespace PointMLite.ViewModel
     using System.Windows;
     using System.Windows.Input;
     using Microsoft.Practices.Prism.Events;
-    using PointMLite.DataSource;
     using PointMLite.View;
     using VoyageWPF.Events;
     using VoyageWPF.Model.MVVMCore;

@@ -21,7 +21,6 @@ using VoyageWPF.DataAccess;
 using VoyageWPF.DB;
 using VoyageWPF.Helper;
 using VoyageWPF.Model;
-using VoyageWPF.Model.EdmParser;
 using VoyageWPF.Model.Enums;
 using VoyageWPF.Model.Mappers;
 using VoyageWPF.Model.MVVMCore;
@@ -29,7 +28,6 @@ using VoyageWPF.ViewModel;
 using VoyageWPF.ViewModel.EditViewModel;
 using VoyageWPF.ViewModel.EventsViewModels;
 using VoyageWPF.View;
-using EventInfo = MSCompactDBModel.EventInfo;
 using FileInfo = MSCompactDBModel.FileInfo;
 using EditDescriptionView = PointMLite.View.EditDescriptionView;
 using SelectedFileInfoView = PointMLite.View.SelectedFileInfoView;
@@ -77,10 +75,10 @@ namespace PointMLite.ViewModel
             _timer.Interval = new TimeSpan(0, 0, 2);
             _timer.Start();
             // The initial custom range is the last 7 days, while the selected filter starts at
-            // Month; UpdateDateRange replaces these values whenever a non-Range filter is active.
+            // LastMonth; UpdateDateRange replaces these values whenever a non-Period filter is active.
             _rangeCompareFromDate = DateTime.Now - new TimeSpan(7, 0, 0, 0);
             _rangeCompareByDate = DateTime.Now;
-            _selectedFilterDateRange = EventFilterDateRangeEnum.Month;
+            _selectedFilterDateRange = EventFilterDateRangeEnum.LastMonth;
             StopTimer();
         }
         #endregion
@@ -143,7 +141,7 @@ namespace PointMLite.ViewModel
             set
             {
                 _selectedFilterDateRange = value;
-                if (_selectedFilterDateRange == EventFilterDateRangeEnum.Range)
+                if (_selectedFilterDateRange == EventFilterDateRangeEnum.Period)
                 {
                     IsRangeCompare = true;
                 }
@@ -396,7 +394,7 @@ namespace PointMLite.ViewModel
                         // reload events a second time; the single reload happens in
                         // ChangeEventsList below, and the raised notification only refreshes the
                         // bound selector.
-                        _selectedFilterDateRange = EventFilterDateRangeEnum.Month;
+                        _selectedFilterDateRange = EventFilterDateRangeEnum.LastMonth;
                         RaisePropertyChanged(() => SelectedFilterDateRange);
                     }
                     ChangeEventsList(true);
@@ -599,25 +597,56 @@ namespace PointMLite.ViewModel
             var now = DateTime.Now;
             switch (SelectedFilterDateRange)
             {
-                case EventFilterDateRangeEnum.Month:
+                case EventFilterDateRangeEnum.LastMonth:
                     // Preset ranges end now and reach back a fixed number of days, for example
-                    // Month at 15:00 covers the last 30 days up to 15:00 today.
+                    // LastMonth at 15:00 covers the last 30 days up to 15:00 today.
                     _rangeCompareFromDate = now - new TimeSpan(30, 0, 0, 0);
                     _rangeCompareByDate = now;
                     break;
-                case EventFilterDateRangeEnum.Quarter:
+                case EventFilterDateRangeEnum.LastThreeMonth:
                     _rangeCompareFromDate = now - new TimeSpan(90, 0, 0, 0);
                     _rangeCompareByDate = now;
                     break;
-                case EventFilterDateRangeEnum.SixMonth:
+                case EventFilterDateRangeEnum.HalfYear:
                     _rangeCompareFromDate = now - new TimeSpan(180, 0, 0, 0);
                     _rangeCompareByDate = now;
                     break;
-                // Range keeps the dates the user entered through RangeCompareFromDate and
+                // Period keeps the dates the user entered through RangeCompareFromDate and
                 // RangeCompareByDate.
-                case EventFilterDateRangeEnum.Range:
+                case EventFilterDateRangeEnum.Period:
                     break;
             }
+        }
+
+        /// <summary>
+        /// Method for showing the events of the selected file within the date range
+        /// </summary>
+        /// <param name="isDataChanged"> the date range or the data changed, not only the selected file </param>
+        private void ChangeEventsList(bool isDataChanged)
+        {
+            if (isDataChanged)
+            {
+                UpdateDateRange();
+                var fileInfoItems = RouteRecorderDevicesManager.Instance.FileInfoItems;
+                // initializeData ends by calling back here; by then the list holds the manager's
+                // files, so it is rebuilt only once.
+                if (fileInfoItems != null && (FileInfoList == null ||
+                    !new HashSet<FileInfoModel>(FileInfoList).SetEquals(fileInfoItems.Where(it => it.AllEvents.Any()))))
+                {
+                    initializeData();
+                    return;
+                }
+                if (FileInfoList != null && !FileInfoList.Contains(_selectedFileInfo))
+                {
+                    _selectedFileInfo = FileInfoList.FirstOrDefault();
+                    RaisePropertyChanged(() => SelectedFileInfo);
+                }
+            }
+            Events = _selectedFileInfo == null
+                ? new ObservableCollection<EventWPFModel>()
+                : new ObservableCollection<EventWPFModel>(_selectedFileInfo.AllEvents
+                    .Where(it => it.RecTime >= _rangeCompareFromDate && it.RecTime <= _rangeCompareByDate));
+            RaisePropertyChanged(() => Events);
         }
 
         /// <summary>

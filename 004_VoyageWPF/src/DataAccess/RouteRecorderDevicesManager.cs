@@ -7,12 +7,10 @@ using Model.Repository.Interfaces;
 using Model.Repository.Implementation;
 using VoyageWPF.DB;
 using VoyageWPF.Model;
-using VoyageWPF.Model.ProviderModel;
 using VoyageWPF.Model.Mappers;
 using VoyageWPF.View.EditView;
 using VoyageWPF.ViewModel;
 using System;
-using VoyageWPF.Model.CustomEventArgs;
 
 namespace VoyageWPF.DataAccess
 {
@@ -405,6 +403,19 @@ namespace VoyageWPF.DataAccess
                 _eventModelRepository.Update(changedModel.EventModelToEnity());
             }
             DBManager.SaveChanges();
+        }
+
+        /// <summary>
+        /// Writes the recorder's info record back to Info.inf in the root of its drive; false when
+        /// no recorder is connected.
+        /// </summary>
+        public bool WriteSectorAndFormatingDeviceInfoToRouteRecorder()
+        {
+            var infoManager = RouteRecorderInfoManager.Instance;
+            if (!infoManager.IsConnected)
+                return false;
+            infoManager.InfoFile.WriteData(Path.Combine(infoManager.RouteRecorderDriveInfo.RootDirectory.FullName, "Info.inf"));
+            return true;
         }
 
         private void changeActualDateTime()

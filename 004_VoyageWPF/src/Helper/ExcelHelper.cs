@@ -17,6 +17,7 @@ using System.IO;
 using DifferenceEngine;
 using PdfSharp;
 using PdfSharp.Drawing;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 
 namespace VoyageWPF.Helper
@@ -27,6 +28,12 @@ namespace VoyageWPF.Helper
     /// </summary>
     public static class ExcelHelper
     {
+        static ExcelHelper()
+        {
+            // PDFsharp 6 finds no fonts by itself where there are no Windows fonts.
+            GlobalFontSettings.FontResolver = new PdfFontResolver();
+        }
+
         /// <summary>
         /// Writes one sheet listing, for each schedule in order: the name of every selected repeat
         /// rule, its date list, a weekday line for the two built-in rule names, then a two-column
@@ -286,9 +293,9 @@ namespace VoyageWPF.Helper
 
             XPdfFontOptions options = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Default);
 
-            XFont font = new XFont("Times", 14, XFontStyle.Bold, options);
+            XFont font = new XFont("Times", 14, XFontStyleEx.Bold, options);
 
-            XFont messageFont= new XFont("Times", 14, XFontStyle.Regular, options);
+            XFont messageFont= new XFont("Times", 14, XFontStyleEx.Regular, options);
 
             var pageSize = PageSize.A4;
             PdfPage page = document.AddPage();
@@ -321,7 +328,7 @@ namespace VoyageWPF.Helper
             // The header sits at y = 20 and the rule at y = 50. The first event row is then drawn
             // at y = 80, because the loop adds 30 before drawing.
             startDrawY += 30;
-            gfx.DrawLine(new XPen(XColors.Black, 3), new System.Drawing.PointF(20, startDrawY), new System.Drawing.PointF(800, startDrawY));
+            gfx.DrawLine(new XPen(XColors.Black, 3), new XPoint(20, startDrawY), new XPoint(800, startDrawY));
 
             if (events.Count == 0)
             {
@@ -361,7 +368,7 @@ namespace VoyageWPF.Helper
                                            new XRect(startDrawX, startDrawY, page.Width, page.Height), XStringFormats.TopLeft);
                         }
                         startDrawY += 30;
-                        gfx.DrawLine(new XPen(XColors.Black, 3), new System.Drawing.PointF(20, startDrawY), new System.Drawing.PointF(800, startDrawY));
+                        gfx.DrawLine(new XPen(XColors.Black, 3), new XPoint(20, startDrawY), new XPoint(800, startDrawY));
                     }
                     startDrawY += 30;
                     startDrawX = 20;
@@ -401,9 +408,9 @@ namespace VoyageWPF.Helper
 
             XPdfFontOptions options = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Default);
 
-            XFont font = new XFont("Times", 14, XFontStyle.Bold, options);
+            XFont font = new XFont("Times", 14, XFontStyleEx.Bold, options);
 
-            XFont messageFont = new XFont("Times", 14, XFontStyle.Regular, options);
+            XFont messageFont = new XFont("Times", 14, XFontStyleEx.Regular, options);
 
             var pageSize = PageSize.A4;
             PdfPage page = document.AddPage();
@@ -423,7 +430,7 @@ namespace VoyageWPF.Helper
             startDrawX += 180;
            
             startDrawY += 30;
-            gfx.DrawLine(new XPen(XColors.Black, 3), new System.Drawing.PointF(20, startDrawY), new System.Drawing.PointF(800, startDrawY));
+            gfx.DrawLine(new XPen(XColors.Black, 3), new XPoint(20, startDrawY), new XPoint(800, startDrawY));
 
             if (events.Count == 0)
             {
@@ -453,7 +460,7 @@ namespace VoyageWPF.Helper
            
 
                         startDrawY += 30;
-                        gfx.DrawLine(new XPen(XColors.Black, 3), new System.Drawing.PointF(20, startDrawY), new System.Drawing.PointF(800, startDrawY));
+                        gfx.DrawLine(new XPen(XColors.Black, 3), new XPoint(20, startDrawY), new XPoint(800, startDrawY));
                     }
                     startDrawY += 30;
                     startDrawX = 20;

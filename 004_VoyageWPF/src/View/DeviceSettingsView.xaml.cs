@@ -1,7 +1,6 @@
 using System.Data.Entity;
 using System.Windows;
 using System.Windows.Controls;
-using VoyageWPF.Model.Repository;
 
 namespace VoyageWPF.View {
 	/// <summary>

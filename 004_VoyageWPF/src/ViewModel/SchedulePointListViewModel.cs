@@ -17,8 +17,6 @@ using System.Windows.Input;
 using VoyageWPF.DataAccess;
 using VoyageWPF.DB;
 using Model.Repository;
-using Model.Repository.EntityFramework;
-using Model.Repository.IoC;
 using Unity;
 using VoyageWPF.Model.Mappers;
 using System.Windows.Threading;

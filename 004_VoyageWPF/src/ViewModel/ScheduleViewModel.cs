@@ -14,7 +14,6 @@ using TimelineEx;
 using TimelineLibrary;
 using GongSolutions.Wpf.DragDrop;
 using System.Windows;
-using VoyageWPF.Dialog;
 using System.ComponentModel;
 using VoyageWPF.DB;
 using VoyageWPF.Common.Extentions;

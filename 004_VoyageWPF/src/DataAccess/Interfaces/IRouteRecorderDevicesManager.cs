@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VoyageWPF.DataAccess.Implementation;
 using VoyageWPF.Model;
 using VoyageWPF.Model.Enums;
 

@@ -1,6 +1,7 @@
 using System;
 using VoyageWPF.Model;
 using VoyageWPF.Model.Enums;
+using RouteRecorderDriveInfo = System.IO.DriveInfo;
 
 namespace VoyageWPF.DataAccess.Interfaces
 {

@@ -8,15 +8,15 @@ namespace VoyageWPF.Model.Enums
 	public enum EventFilterDateRangeEnum
 	{
 		[Description("За последний месяц")]
-		LastMonth = 0,
+		Month = 0,
 
 		[Description("За последние 3 месяца")]
-		LastThreeMonth = 1,
+		Quarter = 1,
 
 		[Description("За пол года")]
-		HalfYear = 2,
+		SixMonth = 2,
 
 		[Description("За выбранный период")]
-		Period = 3,
+		Range = 3,
 	}
 }

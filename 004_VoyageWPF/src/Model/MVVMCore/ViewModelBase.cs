@@ -16,6 +16,11 @@ namespace VoyageWPF.Model.MVVMCore
             EventAggregator = eventAggregator;
         }
 
+        protected ViewModelBase()
+            : this(EventManager.EventAggregator)
+        {
+        }
+
         public IEventAggregator EventAggregator { get; private set; }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -3,7 +3,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using VoyageWPF.Events;
-using VoyageWPF.Model.MVVMCore.EventManager;
+using static VoyageWPF.Model.MVVMCore.EventManager;
 using VoyageWPF.ViewModel;
 
 namespace VoyageWPF.View.EditView

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Diagnostics.CodeAnalysis;
-using VoyageWPF.Model.MVVMCore.EventManager;
+using static VoyageWPF.Model.MVVMCore.EventManager;
 using VoyageWPF.Events;
 
 namespace VoyageWPF.View.EditView

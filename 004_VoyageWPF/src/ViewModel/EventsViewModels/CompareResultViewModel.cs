@@ -27,9 +27,6 @@ using VoyageWPF.Model.Enums;
 using VoyageWPF.Model.EventGeneration;
 using VoyageWPF.Model.Mappers;
 using VoyageWPF.Model.MVVMCore;
-using VoyageWPF.ViewModel.EventGeneration;
-using VoyageWPF.ViewModel.SettingsViewModels;
-using VoyageWPF.ViewModel.SynchronizationViewModel;
 using VoyageWPF.View.EventsViews;
 
 namespace VoyageWPF.ViewModel.EventsViewModels
