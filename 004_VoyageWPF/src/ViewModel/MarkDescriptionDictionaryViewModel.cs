@@ -53,6 +53,14 @@ namespace VoyageWPF.ViewModel
         }
 
         /// <summary>
+        /// Reads the names of a database just opened.
+        /// </summary>
+        public void InitializeData()
+        {
+            UpdateRecords();
+        }
+
+        /// <summary>
         /// Reads the names again from the open database.
         /// </summary>
         public void UpdateRecords()
