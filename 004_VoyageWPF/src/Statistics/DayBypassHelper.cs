@@ -160,7 +160,7 @@ namespace VoyageWPF.Statistics
 				{
 					records.Add(new DayBypassRecordModel()
 					{
-						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime),
+						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)scheduleDayModel.StartFromInSeconds),
 						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)scheduleDayModel.StartFromInSeconds),
 						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + (int)scheduleDayModel.StartFromInSeconds),
 						MarkId = point.MarkId,

@@ -9,7 +9,6 @@ using VoyageWPF.Events;
 using VoyageWPF.Model;
 using VoyageWPF.Model.MVVMCore;
 using VoyageWPF.Statistics;
-using VoyageWPF.Utility;
 
 #endregion
 

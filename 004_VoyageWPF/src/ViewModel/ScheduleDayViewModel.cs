@@ -7,6 +7,7 @@ using System.Security.Policy;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.ObjectBuilder2;
 using MSCompactDBModel;
 using Model.Repository.Implementation;
 using Model.Repository.Interfaces;

@@ -284,7 +284,6 @@ namespace VoyageWPF.ViewModel
                 }
             });
             TimeLine.ResetEvents(events, true);
-            timeLineOnTimelineUpdated(null, EventArgs.Empty);
         }
 
         #endregion
