@@ -3,7 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using VoyageWPF.Events;
-using static VoyageWPF.Model.MVVMCore.EventManager;
 using VoyageWPF.ViewModel;
 
 namespace VoyageWPF.View.EditView
@@ -18,7 +17,7 @@ namespace VoyageWPF.View.EditView
             this.InitializeComponent();
             // The window closes on the UI thread only when the broadcast payload passes
             // CanCloseWindow. With false, Prism keeps only a weak reference to this window.
-            EventAggregator.GetEvent<CloseWindowsEvent>().Subscribe(this.CloseWindow, ThreadOption.UIThread,
+            Model.MVVMCore.EventManager.EventAggregator.GetEvent<CloseWindowsEvent>().Subscribe(this.CloseWindow, ThreadOption.UIThread,
                     false, this.CanCloseWindow);
         }
 

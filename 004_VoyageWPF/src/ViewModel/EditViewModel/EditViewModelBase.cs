@@ -33,8 +33,16 @@ namespace VoyageWPF.ViewModel.EditViewModel
             return true;
         }
 
+        /// <summary>
+        /// Runs on OK before the window closes.
+        /// </summary>
+        protected virtual void OnOk()
+        {
+        }
+
         private void okExecute(object obj)
         {
+            OnOk();
             IsNormalClosed = true;
             closeWindow();
         }
