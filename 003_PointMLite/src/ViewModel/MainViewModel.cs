@@ -644,8 +644,7 @@ namespace PointMLite.ViewModel
             }
             Events = _selectedFileInfo == null
                 ? new ObservableCollection<EventWPFModel>()
-                : new ObservableCollection<EventWPFModel>(_selectedFileInfo.AllEvents
-                    .Where(it => it.RecTime >= _rangeCompareFromDate && it.RecTime <= _rangeCompareByDate));
+                : new ObservableCollection<EventWPFModel>(_selectedFileInfo.GetEventsByDateRange(_rangeCompareFromDate, _rangeCompareByDate));
             RaisePropertyChanged(() => Events);
         }
 

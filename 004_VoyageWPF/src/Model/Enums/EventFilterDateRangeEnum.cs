@@ -8,15 +8,15 @@ namespace VoyageWPF.Model.Enums
 	public enum EventFilterDateRangeEnum
 	{
 		[Description("За последний месяц")]
-		Month = 0,
+		LastMonth = 0,
 
 		[Description("За последние 3 месяца")]
-		Quarter = 1,
+		LastThreeMonth = 1,
 
 		[Description("За пол года")]
-		SixMonth = 2,
+		HalfYear = 2,
 
 		[Description("За выбранный период")]
-		Range = 3,
+		Period = 3,
 	}
 }

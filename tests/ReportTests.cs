@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Linq;
+using DifferenceEngine;
+using MSCompactDBModel;
+using NPOI.HSSF.UserModel;
+using VoyageWPF.Helper;
+using VoyageWPF.Model;
+using VoyageWPF.ViewModel;
+using Xunit;
+
+namespace Tests
+{
+    public class ReportTests
+    {
+        [Fact]
+        public void ComparedEventsAreExportedToXls()
+        {
+            MarkDescriptionDictionaryViewModel.Instance.Points.Add(new PointDictionary { Id = Guid.NewGuid(), MarkId = "R-GATE", PointName = "Gate" });
+            var start = new DateTime(2025, 3, 10, 8, 0, 0);
+            var events = new[] { DiffResultSpanStatus.NoChange, DiffResultSpanStatus.DeleteSource }.Select((status, i) => new EventWPFModel
+            {
+                MarkId = "R-GATE", RecTime = start.AddMinutes(10 * i + 2), DiffStatus = status,
+                ScheduleActualStartTime = start.AddMinutes(10 * i), ScheduleActualEndTime = start.AddMinutes(10 * i + 5)
+            }).ToList();
+
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            ExcelHelper.CreateEventsReport(file, events, false);
+            HSSFWorkbook workbook;
+            using (var stream = File.OpenRead(file))
+                workbook = new HSSFWorkbook(stream);
+            File.Delete(file);
+
+            var sheet = workbook.GetSheet("Отчет");
+            var rows = Enumerable.Range(0, sheet.LastRowNum + 1)
+                .Select(i => string.Join(" | ", sheet.GetRow(i).Cells.Select(cell => cell.StringCellValue)));
+            Assert.Equal(new[]
+            {
+                "Необходимое время посещения точки | Время прохождения точки | Описание точки | Статус",
+                start.ToString("dd MMM yyyy"),
+                "08:00 - 08:05 | 08:02:00 | Gate | Совпадает", "08:10 - 08:15 | 08:12:00 | Gate | Не пройдена"
+            }, rows);
+        }
+    }
+}
