@@ -4,6 +4,7 @@ using System.Linq;
 using DifferenceEngine;
 using MSCompactDBModel;
 using NPOI.HSSF.UserModel;
+using PdfSharp.Pdf.IO;
 using VoyageWPF.Helper;
 using VoyageWPF.Model;
 using VoyageWPF.ViewModel;
@@ -40,6 +41,26 @@ namespace Tests
                 start.ToString("dd MMM yyyy"),
                 "08:00 - 08:05 | 08:02:00 | Gate | Совпадает", "08:10 - 08:15 | 08:12:00 | Gate | Не пройдена"
             }, rows);
+        }
+
+        [Fact]
+        public void EventsReportPdfBreaksPageAfterSixteenRows()
+        {
+            var start = new DateTime(2025, 3, 10, 8, 0, 0);
+            var events = Enumerable.Range(0, 17).Select(i => new EventWPFModel
+            {
+                MarkId = "R-GATE", RecTime = start.AddMinutes(i), DiffStatus = DiffResultSpanStatus.NoChange,
+                ScheduleActualStartTime = start, ScheduleActualEndTime = start.AddHours(1)
+            }).ToList();
+
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            ExcelHelper.CreateEventsReport(file, events, true);
+            int pages;
+            using (var document = PdfReader.Open(file, PdfDocumentOpenMode.Import))
+                pages = document.PageCount;
+            File.Delete(file);
+
+            Assert.Equal(2, pages);
         }
     }
 }

@@ -699,5 +699,18 @@ namespace VoyageWPF.Helper
             return hssfworkbook;
 
         }
+
+        /// <summary>
+        /// The reports' message box, handing on to WPF's. Called through this class, the report
+        /// writers hold no direct PresentationFramework call, so they also run where WPF cannot be
+        /// loaded (the tests under Mono).
+        /// </summary>
+        static class MessageBox
+        {
+            public static void Show(string messageBoxText)
+            {
+                System.Windows.MessageBox.Show(messageBoxText);
+            }
+        }
     }
 }
