@@ -10,8 +10,7 @@ namespace Microsoft.Practices.Prism.Events
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 
     public interface IEventAggregator
@@ -59,12 +58,6 @@ namespace Microsoft.Practices.Prism.Events
                 });
         }
 
-        public void Unsubscribe(Action<TPayload> action)
-        {
-            lock (_subscriptions)
-                _subscriptions.RemoveAll(it => it.Action == action);
-        }
-
         public void Publish(TPayload payload)
         {
             List<Subscription> subscriptions;
@@ -73,10 +66,8 @@ namespace Microsoft.Practices.Prism.Events
             foreach (var subscription in subscriptions.Where(it => it.Filter == null || it.Filter(payload)))
             {
                 var action = subscription.Action;
-                if (subscription.ThreadOption == ThreadOption.BackgroundThread)
-                    ThreadPool.QueueUserWorkItem(_ => action(payload));
-                else if (subscription.ThreadOption == ThreadOption.UIThread && subscription.Context != null
-                         && subscription.Context != SynchronizationContext.Current)
+                if (subscription.ThreadOption == ThreadOption.UIThread && subscription.Context != null
+                    && subscription.Context != SynchronizationContext.Current)
                     subscription.Context.Send(_ => action(payload), null);
                 else
                     action(payload);

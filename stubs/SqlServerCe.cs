@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public sealed class SqlCeConnection : IDisposable
+    public sealed class SqlCeConnection
     {
         internal readonly SqliteConnection Inner = new SqliteConnection();
 
@@ -22,8 +22,6 @@ namespace System.Data.SqlServerCe
         public void Close() => Inner.Close();
 
         public SqlCeCommand CreateCommand() => new SqlCeCommand(null, this);
-
-        public void Dispose() => Inner.Dispose();
     }
 
     public sealed class SqlCeCommand : IDisposable
