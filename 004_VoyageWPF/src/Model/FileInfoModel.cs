@@ -46,7 +46,10 @@ namespace VoyageWPF.Model
 
         public bool IsNew { get; set; }
 
-        public bool IsSelected { get; set; }
+        /// <summary>
+        /// Whether a save keeps the file's new events; on until PointMLite's file choice clears it.
+        /// </summary>
+        public bool IsSelected { get; set; } = true;
 
         public Guid? ProbabilityFacilityId { get; set; }
 
