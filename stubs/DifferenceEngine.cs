@@ -1,7 +1,6 @@
 // Stand-in for DifferenceEngine (the list-difference library: DiffEngine, DiffList<T>,
 // DiffResultSpan, DiffResultSpanStatus), which no registry serves here. DiffEngine aligns two
-// lists by their longest common subsequence and reports the runs that match, that only the source
-// has, that only the destination has, or that one replaces in the other. The status enum also
+// lists by their longest common subsequence and reports the runs that match. The status enum
 // carries the statuses the program gives compared events; their descriptions are shown in reports.
 using System;
 using System.Collections.Generic;
@@ -13,12 +12,8 @@ namespace DifferenceEngine
     {
         [Description("Совпадает")]
         NoChange,
-        [Description("Заменено")]
-        Replace,
         [Description("Не пройдена")]
         DeleteSource,
-        [Description("Добавлено")]
-        AddDestination,
         [Description("Нет в графике")]
         DeleteDestination,
         [Description("Добавлено в график")]
@@ -44,7 +39,7 @@ namespace DifferenceEngine
 
     /// <summary>
     /// A run of Length items starting at SourceIndex in the source and at DestIndex in the
-    /// destination; an index is -1 when the run is not in that list.
+    /// destination.
     /// </summary>
     public class DiffResultSpan
     {
@@ -65,9 +60,8 @@ namespace DifferenceEngine
     public class DiffEngine
     {
         /// <summary>
-        /// Returns the spans that turn source into destination, in list order. Between two
-        /// matching runs, as many items as both lists have there are a Replace span; the rest are
-        /// DeleteSource (only in source) or AddDestination (only in destination).
+        /// Returns the runs of items that match (NoChange), in list order, along a longest common
+        /// subsequence of the two lists; the items between the runs are in one list only.
         /// </summary>
         public List<DiffResultSpan> ProcessDiff<T>(IList<T> source, IList<T> destination, Func<T, T, bool> areEqual)
         {
@@ -82,7 +76,7 @@ namespace DifferenceEngine
 
             var report = new List<DiffResultSpan>();
             int s = 0, d = 0;
-            while (s < n || d < m)
+            while (s < n && d < m)
             {
                 int s0 = s, d0 = d;
                 while (s < n && d < m && areEqual(source[s], destination[d]))
@@ -91,25 +85,11 @@ namespace DifferenceEngine
                     d++;
                 }
                 if (s > s0)
-                {
                     report.Add(new DiffResultSpan(DiffResultSpanStatus.NoChange, s0, d0, s - s0));
-                    continue;
-                }
-
-                while ((s < n || d < m) && !(s < n && d < m && areEqual(source[s], destination[d])))
-                {
-                    if (d == m || (s < n && common[s + 1, d] >= common[s, d + 1]))
-                        s++;
-                    else
-                        d++;
-                }
-                int deleted = s - s0, added = d - d0, replaced = Math.Min(deleted, added);
-                if (replaced > 0)
-                    report.Add(new DiffResultSpan(DiffResultSpanStatus.Replace, s0, d0, replaced));
-                if (deleted > replaced)
-                    report.Add(new DiffResultSpan(DiffResultSpanStatus.DeleteSource, s0 + replaced, -1, deleted - replaced));
-                if (added > replaced)
-                    report.Add(new DiffResultSpan(DiffResultSpanStatus.AddDestination, -1, d0 + replaced, added - replaced));
+                else if (common[s + 1, d] >= common[s, d + 1])
+                    s++;
+                else
+                    d++;
             }
             return report;
         }

@@ -1,5 +1,6 @@
 // Stand-in for Microsoft.Practices.Prism.Events (Prism's event aggregator), which no registry
-// serves here: one event object per type, subscribers called on publish, in the order they came.
+// serves here: one event object per type, subscribers called on publish, in the order they came;
+// a UI-thread subscriber is posted to the synchronization context it subscribed on, where it had one.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,9 +67,8 @@ namespace Microsoft.Practices.Prism.Events
             foreach (var subscription in subscriptions.Where(it => it.Filter == null || it.Filter(payload)))
             {
                 var action = subscription.Action;
-                if (subscription.ThreadOption == ThreadOption.UIThread && subscription.Context != null
-                    && subscription.Context != SynchronizationContext.Current)
-                    subscription.Context.Send(_ => action(payload), null);
+                if (subscription.ThreadOption == ThreadOption.UIThread && subscription.Context != null)
+                    subscription.Context.Post(_ => action(payload), null);
                 else
                     action(payload);
             }

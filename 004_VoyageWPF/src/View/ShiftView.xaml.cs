@@ -12,10 +12,12 @@ namespace VoyageWPF.View
         public ShiftView()
         {
             InitializeComponent();
-            // The view model draws on this view's timeline, handed over whenever the view is shown.
-            Loaded += (sender, e) =>
+            // The view model draws on this view's timeline, handed over once, when the view gets
+            // its view model: before its buttons first ask the commands, which read the timeline,
+            // and not again each time its tab is shown, which would redraw it from the model.
+            DataContextChanged += (sender, e) =>
             {
-                var viewModel = DataContext as ShiftViewModel;
+                var viewModel = e.NewValue as ShiftViewModel;
                 if (viewModel == null) return;
                 viewModel.TimeLine = timeLine;
                 if (DBManager.IsConnected) viewModel.InitializeData();

@@ -257,10 +257,11 @@ namespace VoyageWPF.ViewModel
             // Stations are listed by name, so the first selected is the alphabetically first.
             StationInfoItems = new ObservableCollection<StationInfoModel>(_StationInfoRepository.GetAll().Select(ModelMapper.StationInfoToModel).
                 OrderBy(it => it.Name));
+            FacilityItems = new ObservableCollection<FacilityModel>();
             if (StationInfoItems.Any())
             {
                 // Selecting here loads that station's facilities; with no stations FacilityItems
-                // stays unassigned.
+                // stays empty.
                 SelectedStationInfo = StationInfoItems.First();
             }
         }

@@ -226,9 +226,7 @@ namespace VoyageWPF.ViewModel
 
         private bool canSaveChangesExecute(object obj)
         {
-            // Throws if a command is evaluated before the list exists, which happens until
-            // InitializeScheduleDays first runs.
-            return ScheduleDayList.Any();
+            return ScheduleDayList != null && ScheduleDayList.Any();
         }
        
         private void saveShiftInScheduleDay()
