@@ -16,8 +16,7 @@ public class EventGenerationTests
         return new EventWPFModel { MarkId = markId, RecTime = new DateTime(2024, 5, day, hour, minute, 0) };
     }
 
-    [Fact]
-    public void PlannedPassesOfTwoDaysAreComparedWithRecordedOnes()
+    private static FacilityModel dailyRoute()
     {
         // Every day from 08:00 a route: point A from its start to 10 minutes, B from 30 to 40.
         var route = new ScheduleModel { Name = "Route", Duration = TimeSpan.FromHours(1) };
@@ -33,7 +32,13 @@ public class EventGenerationTests
         scheduleDay.SelectedRepeateRules.Add(new ScheduleDayRepeateRule { RepeateRule = new RepeateRule { Name = "Ежедневно" } });
         var facility = new FacilityModel();
         facility.ScheduleDayModels.Add(scheduleDay);
+        return facility;
+    }
 
+    [Fact]
+    public void PlannedPassesOfTwoDaysAreComparedWithRecordedOnes()
+    {
+        var facility = dailyRoute();
         var planned = new CreateBypassEvents().CreateEvents(new DateTime(2024, 5, 6), new DateTime(2024, 5, 7, 23, 59, 0), facility);
         // B is missed on the 6th, and C, on no plan, is passed.
         var passed = new List<EventWPFModel>
@@ -47,5 +52,15 @@ public class EventGenerationTests
         Assert.Equal(new[] { "6 08:05 A NoChange", "6 08:30 B DeleteSource", "6 09:00 C DeleteDestination", "7 08:03 A NoChange", "7 08:35 B NoChange" },
             report.Select(it => it.RecTime.ToString("d HH:mm ", CultureInfo.InvariantCulture) + it.MarkId + " " + it.DiffStatus));
         Assert.Equal(new DateTime(2024, 5, 7, 8, 40, 0), report.Last().ScheduleActualEndTime);
+    }
+
+    [Fact]
+    public void PlanRunsThroughTheCalendarDayOfItsEndAndStopsAtItsTime()
+    {
+        // From 10 Dec 23:50 to 11 Dec 08:20: the 11th is planned, but not its 08:30 point.
+        var planned = new CreateBypassEvents().CreateEvents(new DateTime(2024, 12, 10, 23, 50, 0), new DateTime(2024, 12, 11, 8, 20, 0), dailyRoute());
+
+        Assert.Equal(new[] { "10 08:00 A", "10 08:30 B", "11 08:00 A" },
+            planned.Select(it => it.RecTime.ToString("d HH:mm ", CultureInfo.InvariantCulture) + it.MarkId));
     }
 }

@@ -642,9 +642,11 @@ namespace PointMLite.ViewModel
                     RaisePropertyChanged(() => SelectedFileInfo);
                 }
             }
+            // Period's end is the picked day's midnight: its events are listed through that day.
+            var byDate = SelectedFilterDateRange == EventFilterDateRangeEnum.Period ? _rangeCompareByDate.Date.AddDays(1).AddTicks(-1) : _rangeCompareByDate;
             Events = _selectedFileInfo == null
                 ? new ObservableCollection<EventWPFModel>()
-                : new ObservableCollection<EventWPFModel>(_selectedFileInfo.GetEventsByDateRange(_rangeCompareFromDate, _rangeCompareByDate));
+                : new ObservableCollection<EventWPFModel>(_selectedFileInfo.GetEventsByDateRange(_rangeCompareFromDate, byDate));
             RaisePropertyChanged(() => Events);
         }
 

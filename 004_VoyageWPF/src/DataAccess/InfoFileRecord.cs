@@ -108,7 +108,7 @@ namespace VoyageWPF.DataAccess
                 myBw.Write(Reserve1);
                 // The checksum is taken over the first 14 bytes held in bytes, not over the values
                 // written above.
-                myBw.Write(CRCMaker.Crc16(bytes.Take(14).ToArray(), START_CRC).Reverse().ToArray()); // Записываем до-считанную контрольную сумму
+                myBw.Write(CRCMaker.Crc16(bytes.Take(14).ToArray(), START_CRC)); // Записываем до-считанную контрольную сумму
             }
         }
 

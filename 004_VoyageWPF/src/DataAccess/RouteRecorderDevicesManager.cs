@@ -405,19 +405,6 @@ namespace VoyageWPF.DataAccess
             DBManager.SaveChanges();
         }
 
-        /// <summary>
-        /// Writes the recorder's info record back to Info.inf in the root of its drive; false when
-        /// no recorder is connected.
-        /// </summary>
-        public bool WriteSectorAndFormatingDeviceInfoToRouteRecorder()
-        {
-            var infoManager = RouteRecorderInfoManager.Instance;
-            if (!infoManager.IsConnected)
-                return false;
-            infoManager.InfoFile.WriteData(Path.Combine(infoManager.RouteRecorderDriveInfo.RootDirectory.FullName, "Info.inf"));
-            return true;
-        }
-
         private void changeActualDateTime()
         {
             if (FileInfoItems.Any(it => it.NewEventModels.Any()))

@@ -22,15 +22,15 @@ namespace VoyageWPF.EventGeneration
         /// <returns></returns>
         public DiffList<EventWPFModel> CreateEvents(DateTime startDate, DateTime endDate, FacilityModel facilityModel)
         {
-            // Days is the whole-day count of the difference, plus one so both ends count: 1 to 3
-            // March gives 3 days, and equal dates give 1 day; an endDate before startDate gives no
-            // days and an empty list.
-            int DaysRange = (endDate - startDate).Days + 1; //Кол-во дней
+            // Calendar days from startDate's to endDate's, both ends counted whatever their times
+            // of day: 10 Dec 23:50 to 11 Dec 10:00 gives 2 days; an endDate on a day before
+            // startDate's gives no days and an empty list.
+            int DaysRange = (endDate.Date - startDate.Date).Days + 1; //Кол-во дней
             List<ScheduleDayModel> scheduleDayModel = facilityModel.ScheduleDayModels; //Получаем список доступных обьектов для одного объекта учета
             List<DayBypassRecordModel> records = new List<DayBypassRecordModel>();
             for (int i = 0; i < DaysRange; i++)
             {
-                DateTime cycleDate = startDate.AddDays(i); // текущий день
+                DateTime cycleDate = startDate.Date.AddDays(i); // текущий день
                 // The records of the schedule in force on cycleDate; the same schedule lookup is
                 // repeated for the overnight records on the next line.
                 List<DayBypassRecordModel> tempRecords = DayBypassHelper.GetOneDayDayBypassRecords(ScheduleDayHelper.GetActualScheduleModel(scheduleDayModel, cycleDate)).ToList<DayBypassRecordModel>();
@@ -46,14 +46,14 @@ namespace VoyageWPF.EventGeneration
                     tempRecords = tempRecords.OrderBy(it => it.CrossingTime).ToList<DayBypassRecordModel>();
                 }
 
-                //Ищем записи пропусков которые принадлежат текущему дню
-                List<DayBypassRecordModel> TemprecordsList = tempRecords.Where(it => (new DateTime(it.Date.Ticks) + it.CrossTime <= endDate)).ToList();
-
                 //Устанавливаем дату для пропусков
 
-                TemprecordsList.ForEach(it => it.Date = cycleDate);
-                // Each kept record has just had its Date overwritten with cycleDate, so the
-                // instances added here carry the date of the day being built.
+                tempRecords.ForEach(it => it.Date = cycleDate);
+
+                //Ищем записи пропусков которые принадлежат текущему дню
+                // Each record carries the date of the day being built, so a window that starts
+                // after endDate is left out.
+                List<DayBypassRecordModel> TemprecordsList = tempRecords.Where(it => (new DateTime(it.Date.Ticks) + it.CrossTime <= endDate)).ToList();
                 records.AddRange(TemprecordsList);  //Сохранем все выбранные пропуска для соотвествующего кол-ва дней
 
             }
