@@ -106,9 +106,11 @@ namespace VoyageWPF.DataAccess
                 myBw.Write(DeviceTime); // Записываем время уч. устройства в File_Name_Dosh_
                 myBw.Write(Reserve0); // Записываем 0  в File_Name_Dosh_
                 myBw.Write(Reserve1);
-                // The checksum is taken over the first 14 bytes held in bytes, not over the values
-                // written above.
-                myBw.Write(CRCMaker.Crc16(bytes.Take(14).ToArray(), START_CRC)); // Записываем до-считанную контрольную сумму
+                // The checksum is taken over the 14 bytes written above and stored high byte
+                // first, as CheckCrc reads it.
+                var data = BitConverter.GetBytes(PersNum).Concat(BitConverter.GetBytes(DeviceTime))
+                    .Concat(BitConverter.GetBytes(Reserve0)).Concat(BitConverter.GetBytes(Reserve1)).ToArray();
+                myBw.Write(CRCMaker.Crc16(data, START_CRC).Reverse().ToArray()); // Записываем до-считанную контрольную сумму
             }
         }
 

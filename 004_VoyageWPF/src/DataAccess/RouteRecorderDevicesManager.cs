@@ -229,27 +229,31 @@ namespace VoyageWPF.DataAccess
             // последняя запись с базы меньше первой записи с устройства т.е. есть новые записи
             if (lastDBRecNum < firstValue)
             {
-                return firstValue;
+                return 0;
             }
 
-            while (true)
+            // The bounds are now pages: page p lies at offset p * 16, the record p - 1 after the
+            // header. The last page is newer than the stored record.
+            firstValue = 1;
+            lastValue = reader.BaseStream.Length / REC_SIZE - 1;
+            //Ei = P1+(P2-P1)/2*E -1
+            var currentPage = firstValue + (lastValue - firstValue) / 2;
+            while (firstValue < lastValue)
             {
-                //Ei = P1+(P2-P1)/2*E -1
-                var currentPage = firstValue + (lastValue - firstValue) / 2;
                 reader.BaseStream.Seek(currentPage * 16, SeekOrigin.Begin);
 
                 //Читаем запись
                 EventWPFModel eventModel = new EventWPFModel();
                 eventModel.ReadData(reader, fileInfoModel, RouteRecorderInfoManager.Instance.InfoFile);
 
-                //проверяем на целосность записи
-                if (!eventModel.CheckCrc())
+                //проверяем на целосность записи: a damaged record hands the probe on to the next one
+                if (!eventModel.CheckCrc() && currentPage < lastValue)
                 {
                     currentPage += 1;
                 }
                 else
                 {
-                    if (eventModel.RecNumber == lastDBRecNum)
+                    if (eventModel.CheckCrc() && eventModel.RecNumber == lastDBRecNum)
                     {
                         return currentPage;
                     }
@@ -260,18 +264,22 @@ namespace VoyageWPF.DataAccess
                         return currentPage;
                     }
 
-                    // A probe newer than the target pulls the upper bound down. An older one
-                    // pushes the lower bound past the probe.
-                    if (eventModel.RecNumber > lastDBRecNum)
+                    // A probe newer than the target, or damaged up to the upper bound, pulls the
+                    // upper bound down to the middle page: damaged records there are read again
+                    // and skipped. An older one pushes the lower bound past the probe.
+                    if (!eventModel.CheckCrc() || eventModel.RecNumber > lastDBRecNum)
                     {
-                        lastValue = currentPage;
+                        lastValue = firstValue + (lastValue - firstValue) / 2;
                     }
                     else
                     {
                         firstValue = currentPage + 1;
                     }
+                    currentPage = firstValue + (lastValue - firstValue) / 2;
                 }
             }
+            // No record has the stored number: reading starts at the first newer one.
+            return firstValue - 1;
         }
 
         private EventWPFModel getFirstRecord(BinaryReader reader, FileInfoModel fileInfoModel)
@@ -345,9 +353,9 @@ namespace VoyageWPF.DataAccess
                 {
                     continue;
                 }
-                if (fileInfo.StartReadAfter == -1 && fileInfo.IsNew && fileInfo.NewEventModels.Count > 0)
+                if (fileInfo.StartReadAfter == -1 && fileInfo.IsNew && fileInfo.NewEventModels.Any(it => it.RecTime >= dateFrom && it.RecTime <= dateBy))
                 {
-                    fileInfo.StartReadAfter = fileInfo.NewEventModels.Last().RecNumber;
+                    fileInfo.StartReadAfter = fileInfo.NewEventModels.Last(it => it.RecTime >= dateFrom && it.RecTime <= dateBy).RecNumber;
                 }
 
                 //save file info
@@ -362,13 +370,13 @@ namespace VoyageWPF.DataAccess
                 }
                 DataAccessManager.InsertEvents(data);
 
-                //save only new events and clear them
+                //save only new events in the range and take them from the new ones
                 if (!isSaveAs)
                 {
                     if (fileInfo.NewEventModels.Any())
                     {
-                        fileInfo.EventModels.AddRange(fileInfo.NewEventModels);
-                        fileInfo.NewEventModels.Clear();
+                        fileInfo.EventModels.AddRange(fileInfo.NewEventModels.Where(it => it.RecTime >= dateFrom && it.RecTime <= dateBy));
+                        fileInfo.NewEventModels.RemoveAll(it => it.RecTime >= dateFrom && it.RecTime <= dateBy);
                     }
                 }
             }
