@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using DifferenceEngine;
 using MSCompactDBModel;
 using VoyageWPF.CompareCalculate;
 using VoyageWPF.EventGeneration;
 using VoyageWPF.Model;
+using VoyageWPF.ViewModel.EventsViewModels;
 using Xunit;
 
 public class EventGenerationTests
@@ -52,6 +55,15 @@ public class EventGenerationTests
         Assert.Equal(new[] { "6 08:05 A NoChange", "6 08:30 B DeleteSource", "6 09:00 C DeleteDestination", "7 08:03 A NoChange", "7 08:35 B NoChange" },
             report.Select(it => it.RecTime.ToString("d HH:mm ", CultureInfo.InvariantCulture) + it.MarkId + " " + it.DiffStatus));
         Assert.Equal(new DateTime(2024, 5, 7, 8, 40, 0), report.Last().ScheduleActualEndTime);
+
+        // The comparison window then pairs a visit left over with the missed plan of its mark: one
+        // 9 minutes after the window's start is passed (OK), not on time.
+        var late = recorded("B", 6, 8, 39);
+        late.DiffStatus = DiffResultSpanStatus.DeleteDestination;
+        var afterCompare = typeof(CompareResultViewModel).GetMethod("afterCompareCalculation", BindingFlags.NonPublic | BindingFlags.Instance);
+        var shown = (DiffList<EventWPFModel>)afterCompare.Invoke(FormatterServices.GetUninitializedObject(typeof(CompareResultViewModel)),
+            new object[] { new DiffList<EventWPFModel> { late, planned[1] } });
+        Assert.Equal("6 08:39 B OK", shown.Select(it => it.RecTime.ToString("d HH:mm ", CultureInfo.InvariantCulture) + it.MarkId + " " + it.DiffStatus).Single());
     }
 
     [Fact]

@@ -43,19 +43,23 @@ namespace Tests
             day.ScheduleInScheduleDay.Add(new ScheduleInScheduleDay { Id = Guid.NewGuid(), StartFromInSeconds = 15 * 3600,
                 Schedule = Route("Second", 7200, ("C", 600, 1200), ("D", 5400, 6000)) });
             day.PointInScheduleDay.Add(new PointInScheduleDay { Id = Guid.NewGuid(), MarkId = "E", StartFromInSeconds = 10 * 3600, EndToInSeconds = 10 * 3600 + 600 });
+            day.PointInScheduleDay.Add(new PointInScheduleDay { Id = Guid.NewGuid(), MarkId = "F", StartFromInSeconds = 3 * 3600, EndToInSeconds = 3 * 3600 });
 
             var dayModel = ModelMapper.FacilityModelToModel(facility).ScheduleDayModels.Single();
             var today = DayBypassHelper.GetOneDayDayBypassRecords(dayModel);
             var nextDay = DayBypassHelper.GetNextDayBypassRecords(dayModel);
 
-            Assert.Equal(new[] { "A", "B", "E", "C" }, today.Select(it => it.MarkId));
-            Assert.Equal(new[] { "09:00 - 09:10", "09:20 - 09:30", "18:00 - 18:10", "23:10 - 23:20" }, today.Select(it => it.CrossingTime));
-            Assert.Equal(new TimeSpan(18, 0, 0), today[2].RealCrossTime);
+            Assert.Equal(new[] { "A", "B", "F", "E", "C" }, today.Select(it => it.MarkId));
+            Assert.Equal(new[] { "09:00 - 09:10", "09:20 - 09:30", "11:00 - 11:00", "18:00 - 18:10", "23:10 - 23:20" }, today.Select(it => it.CrossingTime));
+            Assert.Equal(new TimeSpan(18, 0, 0), today[3].RealCrossTime);
             var afterMidnight = Assert.Single(nextDay);
             Assert.Equal("D", afterMidnight.MarkId);
             Assert.Equal("Second", afterMidnight.ScheduleName);
             Assert.Equal(new TimeSpan(0, 30, 0), afterMidnight.CrossTime);
             Assert.Equal(new TimeSpan(0, 40, 0), afterMidnight.EndCrossTime);
+            // A day without a start begins at midnight.
+            dayModel.StartFromInSeconds = null;
+            Assert.Equal("01:00 - 01:10", DayBypassHelper.GetOneDayDayBypassRecords(dayModel).First().CrossingTime);
         }
 
         [Fact]

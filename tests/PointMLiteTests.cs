@@ -20,7 +20,7 @@ namespace Tests
             var day = new DateTime(2025, 3, 2);
             var file = new FileInfoModel();
             file.EventModels.Add(new EventWPFModel { MarkId = "L-GATE", RecTime = day.AddHours(9.5) });
-            file.EventModels.Add(new EventWPFModel { MarkId = "L-GATE", RecTime = day.AddDays(1).AddHours(10) });
+            file.EventModels.Add(new EventWPFModel { MarkId = "L-GATE", RecTime = day.AddMonths(1).AddHours(10) });
             file.NewEventModels.Add(new EventWPFModel { MarkId = "L-2", RecTime = day.AddHours(8.25) });
 
             // As PointMLite's export: the file's events by time, to .xls.
@@ -38,7 +38,7 @@ namespace Tests
             {
                 "Время прохождения точки | Описание точки | Идентификатор",
                 day.ToString("dd MMM yyyy"), "08:15:00 |  | L-2", "09:30:00 | Gate | L-GATE",
-                day.AddDays(1).ToString("dd MMM yyyy"), "10:00:00 | Gate | L-GATE"
+                day.AddMonths(1).ToString("dd MMM yyyy"), "10:00:00 | Gate | L-GATE"
             }, rows);
         }
 

@@ -19,10 +19,11 @@ namespace Tests
         {
             MarkDescriptionDictionaryViewModel.Instance.Points.Add(new PointDictionary { Id = Guid.NewGuid(), MarkId = "R-GATE", PointName = "Gate" });
             var start = new DateTime(2025, 3, 10, 8, 0, 0);
-            var events = new[] { DiffResultSpanStatus.NoChange, DiffResultSpanStatus.DeleteSource }.Select((status, i) => new EventWPFModel
+            // The third event is on the same day of the next month.
+            var events = new[] { DiffResultSpanStatus.NoChange, DiffResultSpanStatus.DeleteSource, DiffResultSpanStatus.NoChange }.Select((status, i) => new EventWPFModel
             {
-                MarkId = "R-GATE", RecTime = start.AddMinutes(10 * i + 2), DiffStatus = status,
-                ScheduleActualStartTime = start.AddMinutes(10 * i), ScheduleActualEndTime = start.AddMinutes(10 * i + 5)
+                MarkId = "R-GATE", RecTime = start.AddMonths(i / 2).AddMinutes(10 * (i % 2) + 2), DiffStatus = status,
+                ScheduleActualStartTime = start.AddMonths(i / 2).AddMinutes(10 * (i % 2)), ScheduleActualEndTime = start.AddMonths(i / 2).AddMinutes(10 * (i % 2) + 5)
             }).ToList();
 
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
@@ -33,14 +34,18 @@ namespace Tests
             File.Delete(file);
 
             var sheet = workbook.GetSheet("Отчет");
-            var rows = Enumerable.Range(0, sheet.LastRowNum + 1)
-                .Select(i => string.Join(" | ", sheet.GetRow(i).Cells.Select(cell => cell.StringCellValue)));
+            var rows = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(row => row != null)
+                .Select(row => string.Join(" | ", row.Cells.Select(cell => cell.StringCellValue)));
             Assert.Equal(new[]
             {
                 "Необходимое время посещения точки | Время прохождения точки | Описание точки | Статус",
                 start.ToString("dd MMM yyyy"),
-                "08:00 - 08:05 | 08:02:00 | Gate | Совпадает", "08:10 - 08:15 | 08:12:00 | Gate | Не пройдена"
+                "08:00 - 08:05 | 08:02:00 | Gate | Совпадает", "08:10 - 08:15 | 08:12:00 | Gate | Не пройдена",
+                start.AddMonths(1).ToString("dd MMM yyyy"), "08:00 - 08:05 | 08:02:00 | Gate | Совпадает"
             }, rows);
+            // The status names are the enum's descriptions, listed also for its Nullable type.
+            Assert.Contains("Совпадает", ((EnumerationExtension.EnumerationMember[])new EnumerationExtension(typeof(DiffResultSpanStatus?)).ProvideValue(null))
+                .Select(it => it.Description));
         }
 
         [Fact]

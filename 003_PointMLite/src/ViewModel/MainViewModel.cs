@@ -462,6 +462,7 @@ namespace PointMLite.ViewModel
 
             if (dialog.ShowDialog(Application.Current.MainWindow) == true)
             {
+                string oldFilePath = DBManager.FilePath;
                 try
                 {
                     if (File.Exists(dialog.FileName))
@@ -487,7 +488,6 @@ namespace PointMLite.ViewModel
                     // DataAccessManager are both switched at each step so they always point at the
                     // same file.
                     File.Copy(DBManager.FilePath, dialog.FileName, true);
-                    string oldFilePath = DBManager.FilePath;
                     DBManager.OpenDatabase(dialog.FileName);
                     DataAccessManager.Initialize(dialog.FileName);
                     DataAccessManager.TrancateEventsTables();
@@ -499,6 +499,9 @@ namespace PointMLite.ViewModel
                 }
                 catch (Exception)
                 {
+                    // A failure in the copy leaves both managers on the original again.
+                    if (DBManager.FilePath != oldFilePath)
+                        DBManager.OpenDatabase(oldFilePath);
                     MessageBox.Show("Ошибка при сохранении базы данных", "", MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
             }

@@ -35,16 +35,12 @@ namespace VoyageWPF.CompareCalculate
                 var left = _dest.FirstOrDefault(it => it.RecTime >= minBorder);
                 // A null border makes every comparison false.
                 var right = _dest.FirstOrDefault(it => it.RecTime > maxBorder);
-                if (right == null)
-                {
-                    // Throws on an empty _dest; with no event past maxBorder, the right border is
-                    // the last index.
-                    right = _dest.Last();
-                }
-                if (left != null && right != null)
+                if (left != null)
                 {
                     LeftNormalBorderIndex = _dest.IndexOf(left);
-                    RightNormalBorderIndex = _dest.IndexOf(right);
+                    // Count, one past the last index, means no event lies past maxBorder, as in
+                    // later calls.
+                    RightNormalBorderIndex = right != null ? _dest.IndexOf(right) : _dest.Count;
                 }
                 else
                 {

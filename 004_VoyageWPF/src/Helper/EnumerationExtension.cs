@@ -38,7 +38,7 @@ namespace VoyageWPF.Helper
 					throw new ArgumentException("Type must be an Enum.");
 				}
 
-				_enumType = value;
+				_enumType = enumType;
 			}
 		}
 
@@ -67,7 +67,7 @@ namespace VoyageWPF.Helper
 
 		public override object ProvideValue(IServiceProvider serviceProvider)
 		{
-			// Calls GetValues on EnumType as stored, so a Nullable enum type reaches it unchanged.
+			// EnumType is stored as the enum itself, also when a Nullable enum type was given.
 			var enumValues = Enum.GetValues(EnumType);
 
 			return (from object enumValue in enumValues

@@ -483,8 +483,8 @@ namespace VoyageWPF.Helper
 
 
         /// <summary>
-        /// Builds a one-sheet workbook in which each run of events sharing a day of the month gets
-        /// a date header row. Events are expected in date order, because a day seen earlier that
+        /// Builds a one-sheet workbook in which each run of events sharing a date gets a date
+        /// header row. Events are expected in date order, because a day seen earlier that
         /// comes back later starts a new group.
         /// </summary>
         static HSSFWorkbook getWorkbookFromEventsReport(List<EventWPFModel> events, bool isDiff)
@@ -549,9 +549,7 @@ namespace VoyageWPF.Helper
 
 
             ++currentrow;
-            // Group headers are keyed on the first event's RecTime, and only the day-of-month is
-            // compared later. Two events on the same day number in different months therefore stay
-            // in one group.
+            // Group headers are keyed on the first event's RecTime; a new date starts a new group.
             DateTime firstdate = events.First().RecTime;
            
             currentcolumn = 0;
@@ -562,7 +560,7 @@ namespace VoyageWPF.Helper
             ++currentrow;
             for (int i = 0; i < events.Count; i++)
             {
-                if (events[i].RecTime.Day != firstdate.Day)
+                if (events[i].RecTime.Date != firstdate.Date)
                 {
                     // Adding 2 leaves one blank row before the next date header.
                     currentrow += 2;
@@ -667,9 +665,9 @@ namespace VoyageWPF.Helper
             ++currentrow;
             for (int i = 0; i < events.Count; i++)
             {
-                // A new group starts whenever the day-of-month differs from the current group's
-                // date, using the same rule as the full report.
-                if (events[i].RecTime.Day != firstdate.Day)
+                // A new group starts whenever the date differs from the current group's date,
+                // using the same rule as the full report.
+                if (events[i].RecTime.Date != firstdate.Date)
                 {
                     currentrow += 2;
                     firstdate =events[i].RecTime;

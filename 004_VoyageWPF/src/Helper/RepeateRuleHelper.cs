@@ -46,7 +46,7 @@ namespace VoyageWPF.Helper
 			{
 				it.RepeateRuleId = repeateRuleModel.Id;
 			}
-			// For the fixed-list rule, all stored dates are replaced by the given ones. Every-day,
+			// For the fixed-list and holiday rules, all stored dates are replaced by the given ones. Every-day,
 			// work-day and weekend rules delete the given dates instead. Any other name leaves the
 			// date records unsaved.
 			switch (repeateRuleModel.Name)
@@ -63,6 +63,7 @@ namespace VoyageWPF.Helper
 					}
 					break;
                 case ListDays:
+                case Holidays:
                     {
                         var repo = new DateRecordRepository(DBManager.VoyageEntities);
                         repo.DeleteAllByRepeateRule(repeateRuleModel.Id);

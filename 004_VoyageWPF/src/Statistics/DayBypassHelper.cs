@@ -125,9 +125,8 @@ namespace VoyageWPF.Statistics
 		{
 			foreach(var schedule in scheduleDayModel.ScheduleInScheduleDayModels)
 			{
-				// Reads StartFromInSeconds.Value without a null check, unlike the shift loop
-				// above.
-				schedule.TimeShift = schedule.StartFromInSeconds + (int)scheduleDayModel.StartFromInSeconds.Value;
+				// A day without a start begins at midnight, as in the shift loop above.
+				schedule.TimeShift = schedule.StartFromInSeconds + (scheduleDayModel.StartFromInSeconds ?? 0);
 			}
 
 			return scheduleDayModel.ScheduleInScheduleDayModels;
@@ -142,15 +141,14 @@ namespace VoyageWPF.Statistics
 			{
 				var point = points[i];
 
-				// An equal start and end is recorded as is, without the day start offset that the
-				// else branch adds.
+				// An equal start and end gets the day start offset too, as the else branch does.
 				if(point.StartTime == point.EndTime)
 				{
 					records.Add(new DayBypassRecordModel()
 					{
-						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime),
-						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime),
-						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime),
+						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
+						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
+						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
 						MarkId = point.MarkId,
 						PointName = point.MarkDescription,
 						ScheduleIndex = i,
@@ -160,9 +158,9 @@ namespace VoyageWPF.Statistics
 				{
 					records.Add(new DayBypassRecordModel()
 					{
-						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)scheduleDayModel.StartFromInSeconds),
-						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)scheduleDayModel.StartFromInSeconds),
-						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + (int)scheduleDayModel.StartFromInSeconds),
+						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
+						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
+						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
 						MarkId = point.MarkId,
 						PointName = point.MarkDescription,
 						ScheduleIndex = i,

@@ -93,11 +93,13 @@ namespace VoyageWPF.ViewModel {
             _calendarSelectedDate = date;
             RaisePropertyChanged(() => CalendarSelectedDate);
             try {
-                // Any exception while rebuilding the list is swallowed here, so a bad schedule for
-                // the incoming date leaves the previous records shown.
+                // An exception while rebuilding the list empties it, so no records of the previous
+                // date stay shown.
                 selectedDateChanged();
             }
             catch (Exception) {
+                DayBypassRecords = new List<DayBypassRecordModel>();
+                RaisePropertyChanged(() => DayBypassRecords);
                 return;
             }
         }
@@ -133,9 +135,9 @@ namespace VoyageWPF.ViewModel {
         /// </summary>
         /// <param name="facilityModel"></param>
         private void facilityChangedExecute(FacilityModel facilityModel) {
-            // Only stores the facility; the list is rebuilt on the next date change or calendar
-            // click.
+            // The list is rebuilt for the selected date.
             _selectedFacility = facilityModel;
+            selectedDateChanged();
         }
 
         #endregion

@@ -269,8 +269,8 @@ namespace VoyageWPF.ViewModel
         {
             if (_selectedStationInfo == null) return;
             FacilityItems = new ObservableCollection<FacilityModel>(_facilityRepository.GetAllByStationInfoId(_selectedStationInfo.Id).Select(ModelMapper.FacilityModelToModel));
-            // An empty list leaves SelectedFacility unchanged.
-            if (FacilityItems.Any()) SelectedFacility = FacilityItems.First();
+            // An empty list clears SelectedFacility.
+            SelectedFacility = FacilityItems.FirstOrDefault();
         }
 
 

@@ -356,6 +356,7 @@ namespace VoyageWPF.ViewModel
             };
 
             if (saveFileDialog.ShowDialog(Application.Current.MainWindow) != true) return;
+            var oldPath = DBManager.FilePath;
             try
             {
                 if (File.Exists(saveFileDialog.FileName))
@@ -364,7 +365,6 @@ namespace VoyageWPF.ViewModel
                     return;
                 }
                 File.Copy(DBManager.FilePath, saveFileDialog.FileName, true);
-                var oldPath = DBManager.FilePath;
                 DBManager.FilePath = saveFileDialog.FileName;
                 RouteRecorderDevicesManager.Instance.SaveNewEventsChanges(true);
                 saveCommandExecute(null);
@@ -373,6 +373,9 @@ namespace VoyageWPF.ViewModel
             }
             catch (Exception)
             {
+                // Later saves go to the original again.
+                if (DBManager.FilePath != oldPath)
+                    DBManager.FilePath = oldPath;
                 MessageBox.Show("Ошибка при сохранении базы данных", "", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }

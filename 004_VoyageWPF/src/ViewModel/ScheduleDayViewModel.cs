@@ -152,7 +152,7 @@ namespace VoyageWPF.ViewModel
 
         private bool CanDeleteSelectedItemsExecute(object obj)
         {
-            return TimeLine.TimelineEvents.Any(it => it.Selected);
+            return TimeLine != null && TimeLine.TimelineEvents.Any(it => it.Selected);
         }
 
         #endregion
@@ -907,7 +907,7 @@ namespace VoyageWPF.ViewModel
                 {
                     return false;
                 }
-                else if (events.Any(it => it.EndDate > newNewEventEndDate && it.StartDate < newNewEventEndDate))
+                else if (events.Any(it => it.EndDate > newNewEventStartDate && it.StartDate < newNewEventEndDate))
                 {
                     return false;
                 }
@@ -943,7 +943,7 @@ namespace VoyageWPF.ViewModel
                 {
                     return false;
                 }
-                else if (events.Any(it => it.EndDate > newNewEventStartDate && it.StartDate < newNewEventStartDate))
+                else if (events.Any(it => it.EndDate > newNewEventStartDate && it.StartDate < newNewEventEndDate))
                 {
                     return false;
                 }
@@ -958,9 +958,10 @@ namespace VoyageWPF.ViewModel
                     return false;
                 }
             }
-            // Events that start exactly when another ends do not count as overlapping, because
-            // every comparison is strict.
-            return true;
+            // An event inside newEvent, or on the same minutes, overlaps it too. Events that start
+            // exactly when another ends do not count as overlapping, because every comparison is
+            // strict.
+            return !events.Any(it => it.EndDate > newEvent.StartDate && it.StartDate < newEvent.EndDate);
         }
         
         #endregion

@@ -222,8 +222,8 @@ namespace VoyageWPF.ViewModel
                 TimeLine.MaxDateTime = TimeLine.MinDateTime + _scheduleModel.Duration;
 
                 UpdateSchedulePoints();
-                // The handler is attached again on every call that has a schedule, so after
-                // several schedule changes TimeLineOnTimelineUpdated runs once per attachment.
+                // The handler is attached once, however often the schedule changes.
+                TimeLine.EventsRefreshed -= new EventHandler(TimeLineOnTimelineUpdated);
                 TimeLine.EventsRefreshed += new EventHandler(TimeLineOnTimelineUpdated);
             }
             else

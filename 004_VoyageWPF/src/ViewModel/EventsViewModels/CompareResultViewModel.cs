@@ -366,8 +366,8 @@ namespace VoyageWPF.ViewModel.EventsViewModels
             set
             {
                 _isDisplayOnlyError = value;
-                compareRangeChanged();
-                compare();
+                // The report mode that is on is built again: one facility, its station or all.
+                recalculateEventFilterChanged();
             }
         }
 
@@ -544,6 +544,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
             dlg.Filter = "Файл базы данных (*.db) |*.db";
             if (dlg.ShowDialog(Application.Current.MainWindow) == true)
             {
+                var filePath = DBManager.FilePath;
                 try
                 {
                     // An existing file is refused, even if the dialog already asked to overwrite
@@ -559,7 +560,6 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                     // back at the original. The application keeps working on the original file
                     // afterwards.
                     File.Copy(DBManager.FilePath, dlg.FileName, true);
-                    var filePath = DBManager.FilePath;
                     DBManager.OpenDatabase(dlg.FileName);
                     DataAccessManager.Initialize(dlg.FileName);
                     SaveEventsChangesWithRange(true);
@@ -568,6 +568,9 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                 }
                 catch (Exception)
                 {
+                    // A failure in the copy leaves both managers on the original again.
+                    if (DBManager.FilePath != filePath)
+                        DBManager.OpenDatabase(filePath);
                     MessageBox.Show("Ошибка при сохранении базы данных", "", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
@@ -1156,9 +1159,9 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                                 item1.ScheduleActualEndTime = item.ScheduleActualEndTime;
                                 item1.RecTime = item.RecTime;
                                 changedEvents.Add(item);
-                                // Only the minute-of-hour fields are compared. A difference of one
-                                // or less turns the pair into NoChange.
-                                if (item1.ScheduleActualStartTime.Value.Minute - item.RecTime.Minute <= 1)
+                                // A visit one minute or less from the window start turns the pair
+                                // into NoChange.
+                                if (Math.Abs((item1.ScheduleActualStartTime.Value - item.RecTime).TotalMinutes) <= 1)
                                 {
                                     item1.DiffStatus = DiffResultSpanStatus.NoChange;
                                 }
@@ -1174,7 +1177,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                                 item1.DiffStatus = DiffResultSpanStatus.OK;
                                 item1.RecTime = new DateTime(item.RecTime.Ticks);
                                 changedEvents.Add(item);
-                                if (item1.ScheduleActualStartTime.Value.Minute - item.RecTime.Minute <= 1)
+                                if (Math.Abs((item1.ScheduleActualStartTime.Value - item.RecTime).TotalMinutes) <= 1)
                                 {
                                     item1.DiffStatus = DiffResultSpanStatus.NoChange;
                                 }
