@@ -21,30 +21,41 @@ namespace Model.Repository
         public static List<Facility> Facilities { get => _facilities; set => _facilities = value; }
         public static List<StationInfo> StationInfos { get => _stationInfos; set => _stationInfos = value; }
 
+        /// <summary>
+        /// The file of the last Initialize that read it to the end.
+        /// </summary>
+        public static string FilePath { get; private set; }
+
         public static void Initialize(string path)
         {
             var conString = $"Data Source={path}; Password=<DB_PASSWORD>; Persist Security Info=True;";
             _connection = new SqlCeConnection { ConnectionString = conString };
             _connection.Open();
-            _dbData = new DataSet();
+            try
+            {
+                _dbData = new DataSet();
 
-            _dbData = ReadDataBaseExecute(_dbData, "select * from EventModel", "EventModels");
+                _dbData = ReadDataBaseExecute(_dbData, "select * from EventModel", "EventModels");
 
-            _dbData = ReadDataBaseExecute(_dbData, "select * from FileInfo", "FileInfos");
+                _dbData = ReadDataBaseExecute(_dbData, "select * from FileInfo", "FileInfos");
 
-            _dbData = ReadDataBaseExecute(_dbData, "select * from Facility", "Facilities");
+                _dbData = ReadDataBaseExecute(_dbData, "select * from Facility", "Facilities");
 
-            _dbData = ReadDataBaseExecute(_dbData, "select * from StationInfo", "StationInfos");
+                _dbData = ReadDataBaseExecute(_dbData, "select * from StationInfo", "StationInfos");
 
-            GetFileInfos();
+                GetFileInfos();
 
-            GetStationInfos();
+                GetStationInfos();
 
-            GetFacilities();
+                GetFacilities();
 
-            GetEvents();
-
-            _connection.Close();
+                GetEvents();
+            }
+            finally
+            {
+                _connection.Close();
+            }
+            FilePath = path;
         }
 
         public static void TrancateEventsTables()

@@ -32,6 +32,8 @@ namespace Model.Repository.Implementation
 
         public void Update(EventModel entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             // Single throws if the Id is not stored.
             var result = _dbContext.EventModel.Single(c => c.Id == entity.Id);
             _dbContext.EventModel.Detach(result);

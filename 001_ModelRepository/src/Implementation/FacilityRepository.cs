@@ -29,6 +29,8 @@ namespace Model.Repository.Implementation
 
         private void Update(Facility entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.Facility.Detach(_dbContext.Facility.Single(c => c.Id == entity.Id));
             _dbContext.Facility.Attach(_dbContext.Facility.Single(c => c.Id == entity.Id));
             _dbContext.Facility.ApplyCurrentValues(entity);

@@ -19,7 +19,7 @@ namespace Model.Repository.Implementation
 
         public void Save(FileInfo entity)
         {
-            if (_dbContext.FileInfo.Any(it => it.PersonalNumRM == entity.PersonalNumRM))
+            if (_dbContext.FileInfo.Any(it => it.Id == entity.Id))
                 Update(entity);
             else
                 _dbContext.FileInfo.AddObject(entity);
@@ -27,6 +27,8 @@ namespace Model.Repository.Implementation
 
         private void Update(FileInfo entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.FileInfo.Detach(_dbContext.FileInfo.Single(c => c.Id == entity.Id));
             _dbContext.FileInfo.Attach(_dbContext.FileInfo.Single(c => c.Id == entity.Id));
             _dbContext.FileInfo.ApplyCurrentValues(entity);
@@ -34,6 +36,13 @@ namespace Model.Repository.Implementation
 
         public void Delete(FileInfo entity) => _dbContext.FileInfo.DeleteObject(entity);
 
-        public IEnumerable<FileInfo> GetAll() => DataAccessManager.FileInfos;
+        /// <summary>
+        /// Read anew from the open file, so rows saved since it was opened are listed too.
+        /// </summary>
+        public IEnumerable<FileInfo> GetAll()
+        {
+            DataAccessManager.Initialize(DataAccessManager.FilePath);
+            return DataAccessManager.FileInfos;
+        }
     }
 }

@@ -27,6 +27,8 @@ namespace Model.Repository.Implementation
 
         private void Update(PointDictionary entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.PointDictionary.Detach(_dbContext.PointDictionary.Single(c => c.MarkId == entity.MarkId));
             _dbContext.PointDictionary.Attach(_dbContext.PointDictionary.Single(c => c.MarkId == entity.MarkId));
             _dbContext.PointDictionary.ApplyCurrentValues(entity);

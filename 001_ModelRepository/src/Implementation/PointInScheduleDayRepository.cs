@@ -37,6 +37,8 @@ namespace Model.Repository.Implementation
 
         public void Update(PointInScheduleDay entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             // Single throws unless one stored row has this Id.
             _dbContext.PointInScheduleDay.Detach(_dbContext.PointInScheduleDay.Single(c => c.Id == entity.Id));
             _dbContext.PointInScheduleDay.Attach(_dbContext.PointInScheduleDay.Single(c => c.Id == entity.Id));

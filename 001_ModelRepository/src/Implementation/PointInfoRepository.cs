@@ -43,6 +43,8 @@ namespace Model.Repository.Implementation
 
         private void Update(PointInfo entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             // The detach and re-attach both query by Id, so a row missing between the existence
             // check and here makes Single throw.
             _dbContext.PointInfo.Detach(_dbContext.PointInfo.Single(c => c.Id == entity.Id));

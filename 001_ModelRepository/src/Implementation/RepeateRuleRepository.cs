@@ -38,6 +38,8 @@ namespace Model.Repository.Implementation
 
         private void Update(RepeateRule entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.RepeateRule.Detach(_dbContext.RepeateRule.Single(c => c.Id == entity.Id));
             _dbContext.RepeateRule.Attach(_dbContext.RepeateRule.Single(c => c.Id == entity.Id));
             // Copies scalar values from the passed rule onto the freshly attached instance.

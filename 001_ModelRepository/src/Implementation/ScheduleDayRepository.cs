@@ -37,6 +37,8 @@ namespace Model.Repository.Implementation
         }
         private void Update(ScheduleDay entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.ScheduleDay.Detach(_dbContext.ScheduleDay.Single(c => c.Id == entity.Id));
             _dbContext.ScheduleDay.Attach(_dbContext.ScheduleDay.Single(c => c.Id == entity.Id));
             _dbContext.ScheduleDay.ApplyCurrentValues(entity);

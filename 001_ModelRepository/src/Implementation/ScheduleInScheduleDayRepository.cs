@@ -43,6 +43,8 @@ namespace Model.Repository.Implementation
         /// </summary>
         public void Update(ScheduleInScheduleDay entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
 
             _dbContext.ScheduleInScheduleDay.Detach(_dbContext.ScheduleInScheduleDay.Single(c => c.Id == entity.Id));
             _dbContext.ScheduleInScheduleDay.Attach(_dbContext.ScheduleInScheduleDay.Single(c => c.Id == entity.Id));

@@ -73,6 +73,8 @@ namespace Model.Repository.Implementation
 
         private void Update(ScheduleInShift entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
 
             // Single throws if no row has this Id, so Update relies on Save having checked
             // existence first.

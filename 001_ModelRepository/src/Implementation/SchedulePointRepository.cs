@@ -37,6 +37,8 @@ namespace Model.Repository.Implementation
 
         public void Update(SchedulePoint entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             // Single throws if the Id is not stored; Save calls this only after Any found it.
             _dbContext.SchedulePoint.Detach(_dbContext.SchedulePoint.Single(c => c.Id == entity.Id));
             _dbContext.SchedulePoint.Attach(_dbContext.SchedulePoint.Single(c => c.Id == entity.Id));

@@ -39,6 +39,8 @@ namespace Model.Repository.Implementation
 
         public void Update(Schedule entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             // Single throws if no row has this Id; Save only calls this after Any has found one.
             _dbContext.Schedule.Detach(_dbContext.Schedule.Single(c => c.Id == entity.Id));
             _dbContext.Schedule.Attach(_dbContext.Schedule.Single(c => c.Id == entity.Id));

@@ -62,6 +62,8 @@ namespace Model.Repository.Implementation
 
         private void Update(ShiftInScheduleDay entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             // Single throws unless exactly one row has this Id; Save checks first.
             var e = _dbContext.ShiftInScheduleDay.Single(c => c.Id == entity.Id);
             _dbContext.ShiftInScheduleDay.Detach(e);

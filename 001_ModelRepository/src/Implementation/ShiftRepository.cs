@@ -41,6 +41,8 @@ namespace Model.Repository.Implementation
         /// </summary>
         public void Update(Shift entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.Shift.Detach(_dbContext.Shift.Single(c => c.Id == entity.Id));
             _dbContext.Shift.Attach(_dbContext.Shift.Single(c => c.Id == entity.Id));
             _dbContext.Shift.ApplyCurrentValues(entity);

@@ -40,6 +40,8 @@ namespace Model.Repository.Implementation
 
         private void Update(StationInfo entity)
         {
+            // A tracked instance already holds its changes; detaching it would lose them.
+            if (entity.EntityState != System.Data.EntityState.Detached) return;
             _dbContext.StationInfo.Detach(_dbContext.StationInfo.Single(c => c.Id == entity.Id));
             _dbContext.StationInfo.Attach(_dbContext.StationInfo.Single(c => c.Id == entity.Id));
             _dbContext.StationInfo.ApplyCurrentValues(entity);
