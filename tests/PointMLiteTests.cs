@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.IO;
 using MSCompactDBModel;
-using NPOI.HSSF.UserModel;
 using VoyageWPF.Common.Converters;
 using VoyageWPF.Helper;
 using VoyageWPF.Model;
@@ -24,16 +22,7 @@ namespace Tests
             file.NewEventModels.Add(new EventWPFModel { MarkId = "L-2", RecTime = day.AddHours(8.25) });
 
             // As PointMLite's export: the file's events by time, to .xls.
-            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-            ExcelHelper.CreateEventsLiteReport(path, file.AllEvents.OrderBy(it => it.RecTime).ToList(), false);
-            HSSFWorkbook workbook;
-            using (var stream = File.OpenRead(path))
-                workbook = new HSSFWorkbook(stream);
-            File.Delete(path);
-
-            var sheet = workbook.GetSheet("Отчет");
-            var rows = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(row => row != null)
-                .Select(row => string.Join(" | ", row.Cells.Select(cell => cell.StringCellValue)));
+            var rows = ReportTests.XlsRows(path => ExcelHelper.CreateEventsLiteReport(path, file.AllEvents.OrderBy(it => it.RecTime).ToList(), false));
             Assert.Equal(new[]
             {
                 "Время прохождения точки | Описание точки | Идентификатор",

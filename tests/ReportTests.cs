@@ -14,6 +14,24 @@ namespace Tests
 {
     public class ReportTests
     {
+        /// <summary>
+        /// Writes a report through export to a temporary .xls and gives its sheet's rows, cells
+        /// joined by " | ", blank rows left out.
+        /// </summary>
+        internal static string[] XlsRows(Action<string> export)
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            export(file);
+            HSSFWorkbook workbook;
+            using (var stream = File.OpenRead(file))
+                workbook = new HSSFWorkbook(stream);
+            File.Delete(file);
+
+            var sheet = workbook.GetSheet("Отчет");
+            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(row => row != null)
+                .Select(row => string.Join(" | ", row.Cells.Select(cell => cell.StringCellValue))).ToArray();
+        }
+
         [Fact]
         public void ComparedEventsAreExportedToXls()
         {
@@ -26,16 +44,7 @@ namespace Tests
                 ScheduleActualStartTime = start.AddMonths(i / 2).AddMinutes(10 * (i % 2)), ScheduleActualEndTime = start.AddMonths(i / 2).AddMinutes(10 * (i % 2) + 5)
             }).ToList();
 
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-            ExcelHelper.CreateEventsReport(file, events, false);
-            HSSFWorkbook workbook;
-            using (var stream = File.OpenRead(file))
-                workbook = new HSSFWorkbook(stream);
-            File.Delete(file);
-
-            var sheet = workbook.GetSheet("Отчет");
-            var rows = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(row => row != null)
-                .Select(row => string.Join(" | ", row.Cells.Select(cell => cell.StringCellValue)));
+            var rows = XlsRows(file => ExcelHelper.CreateEventsReport(file, events, false));
             Assert.Equal(new[]
             {
                 "Необходимое время посещения точки | Время прохождения точки | Описание точки | Статус",

@@ -247,13 +247,14 @@ namespace VoyageWPF.DataAccess
                 eventModel.ReadData(reader, fileInfoModel, RouteRecorderInfoManager.Instance.InfoFile);
 
                 //проверяем на целосность записи: a damaged record hands the probe on to the next one
-                if (!eventModel.CheckCrc() && currentPage < lastValue)
+                var isWhole = eventModel.CheckCrc();
+                if (!isWhole && currentPage < lastValue)
                 {
                     currentPage += 1;
                 }
                 else
                 {
-                    if (eventModel.CheckCrc() && eventModel.RecNumber == lastDBRecNum)
+                    if (isWhole && eventModel.RecNumber == lastDBRecNum)
                     {
                         return currentPage;
                     }
@@ -267,7 +268,7 @@ namespace VoyageWPF.DataAccess
                     // A probe newer than the target, or damaged up to the upper bound, pulls the
                     // upper bound down to the middle page: damaged records there are read again
                     // and skipped. An older one pushes the lower bound past the probe.
-                    if (!eventModel.CheckCrc() || eventModel.RecNumber > lastDBRecNum)
+                    if (!isWhole || eventModel.RecNumber > lastDBRecNum)
                     {
                         lastValue = firstValue + (lastValue - firstValue) / 2;
                     }
@@ -353,16 +354,19 @@ namespace VoyageWPF.DataAccess
                 {
                     continue;
                 }
-                if (fileInfo.StartReadAfter == -1 && fileInfo.IsNew && fileInfo.NewEventModels.Any(it => it.RecTime >= dateFrom && it.RecTime <= dateBy))
+                // The new events in the range: a save without Save As stores them and takes them from
+                // the new ones.
+                var newInRange = fileInfo.NewEventModels.Where(it => it.RecTime >= dateFrom && it.RecTime <= dateBy).ToList();
+                if (fileInfo.StartReadAfter == -1 && fileInfo.IsNew && newInRange.Count > 0)
                 {
-                    fileInfo.StartReadAfter = fileInfo.NewEventModels.Last(it => it.RecTime >= dateFrom && it.RecTime <= dateBy).RecNumber;
+                    fileInfo.StartReadAfter = newInRange.Last().RecNumber;
                 }
 
                 //save file info
                 _fileInfoRepository.Save(fileInfo.FileInfoModelToEntity());
                 DBManager.SaveChanges();
                 //save events
-                var data = fileInfo.NewEventModels.Where(it => it.RecTime >= dateFrom && it.RecTime <= dateBy).Select(it => it.EventModelToEnity()).ToList();
+                var data = newInRange.Select(it => it.EventModelToEnity()).ToList();
                 // Save-as writes every event in the range, not only the newly read ones.
                 if (isSaveAs)
                 {
@@ -375,8 +379,8 @@ namespace VoyageWPF.DataAccess
                 {
                     if (fileInfo.NewEventModels.Any())
                     {
-                        fileInfo.EventModels.AddRange(fileInfo.NewEventModels.Where(it => it.RecTime >= dateFrom && it.RecTime <= dateBy));
-                        fileInfo.NewEventModels.RemoveAll(it => it.RecTime >= dateFrom && it.RecTime <= dateBy);
+                        fileInfo.EventModels.AddRange(newInRange);
+                        fileInfo.NewEventModels.RemoveAll(newInRange.Contains);
                     }
                 }
             }
