@@ -81,7 +81,7 @@ namespace VoyageWPF.DataAccess
             bytes = new byte[16];
             if (File.Exists(fileName))
             {
-                using (BinaryReader myBr = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                using (BinaryReader myBr = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read)))
                 {
                     PersNum = myBr.ReadUInt16();
                     DeviceTime = myBr.ReadUInt32();

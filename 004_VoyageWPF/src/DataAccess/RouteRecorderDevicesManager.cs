@@ -156,7 +156,7 @@ namespace VoyageWPF.DataAccess
         {
             if (File.Exists(filePath))
             {
-                using (BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read)))
                 {
                     //reading fileinfo
                     fileInfoModel.ReadData(reader, Path.GetFileNameWithoutExtension(filePath));

@@ -150,8 +150,8 @@ namespace VoyageWPF.EventGeneration
         List<EventWPFModel> AddRandomTimeSpan(List<EventWPFModel> events, int randCount)
         {
             Random rand = new Random();
-            for (int i = 0; i < randCount; i++)
-                events[rand.Next(0, events.Count - 1)].RecTime += new TimeSpan(0, 0, rand.Next(40, 50), 0);
+            for (int i = 0; i < randCount && events.Count > 0; i++)
+                events[rand.Next(0, events.Count)].RecTime += new TimeSpan(0, 0, rand.Next(40, 50), 0);
             return events;
         }
 
@@ -166,7 +166,7 @@ namespace VoyageWPF.EventGeneration
 
             for (int i = 0; i < deleteCount; i++)
             {
-                records.RemoveAt(rand.Next(0, records.Count - 1));
+                records.RemoveAt(rand.Next(0, records.Count));
             }
         }
 
@@ -177,8 +177,8 @@ namespace VoyageWPF.EventGeneration
 
             for (int i = 0; i < addCount; i++)
             {
-                EventWPFModel randomRecord = records[rand.Next(0, records.Count - 1)];
-                EventWPFModel rangebleRecord = records[rand.Next(1, records.Count - 1)];
+                EventWPFModel randomRecord = records[rand.Next(0, records.Count)];
+                EventWPFModel rangebleRecord = records[rand.Next(1, records.Count)];
 
                 // The new pass copies only the MarkId and a time 10 to 59 minutes after the chosen
                 // record, and it is inserted in front of that record.
@@ -193,13 +193,11 @@ namespace VoyageWPF.EventGeneration
 
             for (int i = 0; i < mixCount; i++)
             {
-                // Here the whole list can be picked, while the reinsert position on the next line
-                // never reaches the end.
                 EventWPFModel recordToInsert = records[rand.Next(0, records.Count)];
 
                 records.Remove(recordToInsert);
 
-                records.Insert(rand.Next(0, records.Count - 1), recordToInsert);
+                records.Insert(rand.Next(0, records.Count + 1), recordToInsert);
             }
         }
     }

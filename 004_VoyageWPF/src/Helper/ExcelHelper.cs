@@ -49,7 +49,7 @@ namespace VoyageWPF.Helper
         {
             var workbook = new HSSFWorkbook();
 
-            var sheet = workbook.CreateSheet();
+            var sheet = workbook.CreateSheet(workSheetName);
             // NPOI column widths are in 1/256 of a character, so 256 * 30 gives a column about 30
             // characters wide.
             sheet.SetColumnWidth(0, 256 * 30); //(col, width)
@@ -399,8 +399,7 @@ namespace VoyageWPF.Helper
 
         /// <summary>
         /// PDF variant with columns at x = 20, 120 and 390: date and required time, recorded time,
-        /// and view description. Its headers sit at 20 and 320, so the header offsets do not match
-        /// the row offsets.
+        /// and view description. Its headers sit at 20 and 390, above the date and the description.
         /// </summary>
         static void createPdfFileLite(string fileName, List<EventWPFModel> events)
         {
@@ -423,7 +422,7 @@ namespace VoyageWPF.Helper
 
             gfx.DrawString("Время", font, XBrushes.Black,
                            new XRect(startDrawX, startDrawY, page.Width, page.Height), XStringFormats.TopLeft);
-            startDrawX += 300;
+            startDrawX += 370;
             gfx.DrawString("Описание точки", font, XBrushes.Black,
                            new XRect(startDrawX, startDrawY, page.Width, page.Height), XStringFormats.TopLeft);
 
@@ -453,7 +452,7 @@ namespace VoyageWPF.Helper
 
                         gfx.DrawString("Время", font, XBrushes.Black,
                                        new XRect(startDrawX, startDrawY, page.Width, page.Height), XStringFormats.TopLeft);
-                        startDrawX += 300;
+                        startDrawX += 370;
                         gfx.DrawString("Описание точки", font, XBrushes.Black,
                                        new XRect(startDrawX, startDrawY, page.Width, page.Height), XStringFormats.TopLeft);
                         startDrawX += 180;

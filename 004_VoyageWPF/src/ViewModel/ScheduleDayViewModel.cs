@@ -810,9 +810,9 @@ namespace VoyageWPF.ViewModel
                     newEvent.StartDate = TimeLine.MinDateTime;
                     newEvent.EndDate = TimeLine.MinDateTime + schedule.Duration;
                 }
-                else if (newEvent.EndDate > TimeLine.MaxDateTime)
+                else if (newEvent.EndDate > TimeLine.MinDateTime + new TimeSpan(1, 0, 0, 0))
                 {
-                    newEvent.EndDate = TimeLine.MaxDateTime;
+                    newEvent.EndDate = TimeLine.MinDateTime + new TimeSpan(1, 0, 0, 0);
                     newEvent.StartDate = newEvent.EndDate - schedule.Duration;
                 }
 
