@@ -232,7 +232,7 @@ namespace VoyageWPF.DataAccess
                 return 0;
             }
 
-            // The bounds are now pages: page p lies at offset p * 16, the record p - 1 after the
+            // The bounds are pages: page p lies at offset p * 16, the record p - 1 after the
             // header. The last page is newer than the stored record.
             firstValue = 1;
             lastValue = reader.BaseStream.Length / REC_SIZE - 1;

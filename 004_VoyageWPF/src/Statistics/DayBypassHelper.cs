@@ -136,6 +136,8 @@ namespace VoyageWPF.Statistics
 		{
 			var points = scheduleDayModel.PointInScheduleDayModels;
 			var records = new List<DayBypassRecordModel>();
+			// A day without a start begins at midnight.
+			var dayStart = (int)(scheduleDayModel.StartFromInSeconds ?? 0);
 
 			for (int i = 0; i < points.Count; i++)
 			{
@@ -146,9 +148,9 @@ namespace VoyageWPF.Statistics
 				{
 					records.Add(new DayBypassRecordModel()
 					{
-						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
-						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
-						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
+						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + dayStart),
+						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + dayStart),
+						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + dayStart),
 						MarkId = point.MarkId,
 						PointName = point.MarkDescription,
 						ScheduleIndex = i,
@@ -158,9 +160,9 @@ namespace VoyageWPF.Statistics
 				{
 					records.Add(new DayBypassRecordModel()
 					{
-						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
-						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
-						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + (int)(scheduleDayModel.StartFromInSeconds ?? 0)),
+						RealCrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + dayStart),
+						CrossTime = new System.TimeSpan(0, 0, (int)point.StartTime + dayStart),
+						EndCrossTime = new System.TimeSpan(0, 0, (int)point.EndTime + dayStart),
 						MarkId = point.MarkId,
 						PointName = point.MarkDescription,
 						ScheduleIndex = i,
