@@ -326,7 +326,7 @@ namespace PointMLite.ViewModel
             // Derives the program folder by cutting "<assembly name>.exe" out of the executable's
             // full path, so "C:\Tools\PointMLite.exe" gives "C:\Tools\". The template database
             // DEFAULT_DB_NAME is expected to sit in that folder.
-            string localDatabaseDirectory = string.Format("{0}", Assembly.GetExecutingAssembly().Location.Replace(string.Format("{0}.exe", Assembly.GetExecutingAssembly().GetName().Name), string.Empty));
+            string localDatabaseDirectory = Assembly.GetExecutingAssembly().Location.Replace(string.Format("{0}.exe", Assembly.GetExecutingAssembly().GetName().Name), string.Empty);
 
             SaveFileDialog dialog = new SaveFileDialog
             {
