@@ -508,17 +508,17 @@ namespace MSCompactDBModel
             {
                 if (_Id != value)
                 {
-                    IdChanging(value);
+                    OnIdChanging(value);
                     ReportPropertyChanging("Id");
                     _Id = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("Id");
-                    IdChanged();
+                    OnIdChanged();
                 }
             }
         }
         private global::System.Guid _Id;
-        partial void IdChanging(global::System.Guid value);
-        partial void IdChanged();
+        partial void OnIdChanging(global::System.Guid value);
+        partial void OnIdChanged();
     
         /// <summary>
         /// No Metadata Documentation available.
@@ -661,17 +661,17 @@ namespace MSCompactDBModel
             {
                 if (_Id != value)
                 {
-                    IdChanging(value);
+                    OnIdChanging(value);
                     ReportPropertyChanging("Id");
                     _Id = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("Id");
-                    IdChanged();
+                    OnIdChanged();
                 }
             }
         }
         private global::System.Guid _Id;
-        partial void IdChanging(global::System.Guid value);
-        partial void IdChanged();
+        partial void OnIdChanging(global::System.Guid value);
+        partial void OnIdChanged();
     
         /// <summary>
         /// No Metadata Documentation available.
@@ -966,17 +966,17 @@ namespace MSCompactDBModel
             {
                 if (_Id != value)
                 {
-                    IdChanging(value);
+                    OnIdChanging(value);
                     ReportPropertyChanging("Id");
                     _Id = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("Id");
-                    IdChanged();
+                    OnIdChanged();
                 }
             }
         }
         private global::System.Guid _Id;
-        partial void IdChanging(global::System.Guid value);
-        partial void IdChanged();
+        partial void OnIdChanging(global::System.Guid value);
+        partial void OnIdChanged();
     
         /// <summary>
         /// No Metadata Documentation available.

@@ -113,7 +113,7 @@ namespace MSCompactDBModel
                 return _ScheduleId;
             }
             // Changing this foreign key value does not by itself update the loaded Schedule
-            // reference in the shown code; the two are linked through the association
+            // reference; the two are linked through the association
             // FK_ScheduleInShift_1.
             set
             {

@@ -154,7 +154,7 @@ namespace MSCompactDBModel
             set
             {
                 // The value pairs with association FK_Shift_0; changing it does not by itself
-                // update the loaded Facility shown here.
+                // update the loaded Facility reference.
                 OnFacilityIdChanging(value);
                 ReportPropertyChanging("FacilityId");
                 _FacilityId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
