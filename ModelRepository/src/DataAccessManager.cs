@@ -64,9 +64,7 @@ namespace Model.Repository
 
             try
             {
-                var selectStr = "DELETE FROM EventModel";
-
-                var c = new SqlCeCommand(selectStr, _connection);
+                var c = new SqlCeCommand("DELETE FROM EventModel", _connection);
                 c.ExecuteNonQuery();
             }
             catch (Exception)

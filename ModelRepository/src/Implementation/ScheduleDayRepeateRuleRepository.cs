@@ -56,18 +56,18 @@ namespace Model.Repository.Implementation
         /// </summary>
         public void Delete(ScheduleDayRepeateRule entity)
         {
-            var repeteRule = _dbContext.ScheduleDayRepeateRule.FirstOrDefault(it => it.Id == entity.Id);
-            if (repeteRule != null) _dbContext.ScheduleDayRepeateRule.DeleteObject(repeteRule);
+            var scheduleDayRepeateRule = _dbContext.ScheduleDayRepeateRule.FirstOrDefault(it => it.Id == entity.Id);
+            if (scheduleDayRepeateRule != null) _dbContext.ScheduleDayRepeateRule.DeleteObject(scheduleDayRepeateRule);
         }
 
         public void DeleteAllByScheduleDayId(Guid scheduleDayId)
         {
             // ToList materialises the matches before deleting, so the loop never deletes while the
             // query is still being enumerated.
-            var scheduleInShifts = _dbContext.ScheduleDayRepeateRule.Where(it => it.ScheduleDayId == scheduleDayId).ToList();
-            foreach (var scheduleInShift in scheduleInShifts)
+            var scheduleDayRepeateRules = _dbContext.ScheduleDayRepeateRule.Where(it => it.ScheduleDayId == scheduleDayId).ToList();
+            foreach (var scheduleDayRepeateRule in scheduleDayRepeateRules)
             {
-                Delete(scheduleInShift);
+                Delete(scheduleDayRepeateRule);
             }
         }
 

@@ -55,16 +55,15 @@ namespace Model.Repository.Implementation
             }
         }
 
-        public IEnumerable<ScheduleDay> GetAllByFacility(Guid facilitId)
+        public IEnumerable<ScheduleDay> GetAllByFacility(Guid facilityId)
         {
             // Eager loads facility, points, rules, schedules with their points, and shifts in one
             // query so callers can walk these relations after the call.
-            var res =
+            return
                 _dbContext.ScheduleDay.Include("Facility").Include("PointInScheduleDay").Include("RepeateRule").Include(
                     "ScheduleDayRepeateRule").Include("ScheduleInScheduleDay").Include(
                         "ScheduleInScheduleDay.Schedule.SchedulePoint").Include("ShiftInScheduleDay").Where(
-                            it => it.FacilityId == facilitId).ToList();
-            return res;
+                            it => it.FacilityId == facilityId).ToList();
         }
         public void DeleteByFacilityId(Guid facilityId)
         {

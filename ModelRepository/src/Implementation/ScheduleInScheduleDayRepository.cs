@@ -56,8 +56,8 @@ namespace Model.Repository.Implementation
         /// </summary>
         public void Delete(ScheduleInScheduleDay entity)
         {
-            var scheduleDayInShift = _dbContext.ScheduleInScheduleDay.FirstOrDefault(it => it.Id == entity.Id);
-            if (scheduleDayInShift != null) _dbContext.ScheduleInScheduleDay.DeleteObject(scheduleDayInShift);
+            var scheduleInScheduleDay = _dbContext.ScheduleInScheduleDay.FirstOrDefault(it => it.Id == entity.Id);
+            if (scheduleInScheduleDay != null) _dbContext.ScheduleInScheduleDay.DeleteObject(scheduleInScheduleDay);
         }
 
         public void DeleteAllByScheduleDayId(Guid id)

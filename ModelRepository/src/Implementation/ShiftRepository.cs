@@ -37,7 +37,7 @@ namespace Model.Repository.Implementation
         }
 
         /// <summary>
-        /// Public, unlike the other repositories; called with an Id that has no row, Single throws.
+        /// Called with an Id that has no row, Single throws.
         /// </summary>
         public void Update(Shift entity)
         {

@@ -7,7 +7,7 @@ using MSCompactDBModel;
 namespace Model.Repository.Implementation
 {
     /// <summary>
-    /// Unlike the other repositories here, Save commits immediately.
+    /// Save commits immediately.
     /// </summary>
     public class StationInfoRepository : IStationInfoRepository
     {
