@@ -45,7 +45,7 @@ namespace Tests
             day.PointInScheduleDay.Add(new PointInScheduleDay { Id = Guid.NewGuid(), MarkId = "E", StartFromInSeconds = 10 * 3600, EndToInSeconds = 10 * 3600 + 600 });
             day.PointInScheduleDay.Add(new PointInScheduleDay { Id = Guid.NewGuid(), MarkId = "F", StartFromInSeconds = 3 * 3600, EndToInSeconds = 3 * 3600 });
 
-            var dayModel = ModelMapper.FacilityModelToModel(facility).ScheduleDayModels.Single();
+            var dayModel = ModelMapper.FacilityToModel(facility).ScheduleDayModels.Single();
             var today = DayBypassHelper.GetOneDayDayBypassRecords(dayModel);
             var nextDay = DayBypassHelper.GetNextDayBypassRecords(dayModel);
 
@@ -72,7 +72,7 @@ namespace Tests
                 IsMonday = true, IsTuesday = true, IsWednesday = true, IsThursday = true, IsFriday = true };
             Day(facility, "Holiday", holidays);
             Day(facility, "Working", workDays);
-            var days = ModelMapper.FacilityModelToModel(facility).ScheduleDayModels;
+            var days = ModelMapper.FacilityToModel(facility).ScheduleDayModels;
 
             // 7 January 2025 is a Tuesday, but listed as a holiday (in any year); the holiday day comes first.
             Assert.Equal("Holiday", ScheduleDayHelper.GetActualScheduleModel(days, new DateTime(2025, 1, 7)).Name);

@@ -43,7 +43,7 @@ namespace Tests
                 Schedule = Route("Morning", ("X-GATE", 0, 600), ("X-BOILER", 1200, 1800)) });
             day.ScheduleInScheduleDay.Add(new ScheduleInScheduleDay { Id = Guid.NewGuid(), StartFromInSeconds = 4 * 3600,
                 Schedule = Route("Noon", ("X-ROOF", 600, 1200)) });
-            var dayModel = ModelMapper.FacilityModelToModel(facility).ScheduleDayModels.Single();
+            var dayModel = ModelMapper.FacilityToModel(facility).ScheduleDayModels.Single();
 
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
             ExcelHelper.CreateExcelFromScheduleDayList(new List<ScheduleDayModel> { dayModel }, "Расписание", file,

@@ -21,7 +21,7 @@ namespace PointMLite.View
         {
             InitializeComponent();
             // 搜索结果列表分组，按相对时间描述分组
-            var view = (CollectionView)CollectionViewSource.GetDefaultView(grid2.Items);
+            var view = (CollectionView)CollectionViewSource.GetDefaultView(eventsGrid.Items);
             // Rows are grouped by the converter's relative-date text for RecTime, not the raw
             // value, so different times can share a group.
             view.GroupDescriptions.Add(new PropertyGroupDescription("RecTime",
@@ -41,7 +41,7 @@ namespace PointMLite.View
                 dataContext.EditFileInfoCommand.Execute(null);
         }
 
-        private void grid2_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void eventsGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             MainViewModel dataContext = this.DataContext as MainViewModel;
             if (dataContext.EditEventsDescriptionCommand.CanExecute(null))

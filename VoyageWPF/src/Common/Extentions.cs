@@ -25,18 +25,18 @@ namespace VoyageWPF.Common.Extentions
     /// <summary>
     /// Wraps a value as a grouping key that compares by the value.
     /// </summary>
-    public class w<T>
+    public class GroupKey<T>
     {
         private readonly T _value;
 
-        public w(T value)
+        public GroupKey(T value)
         {
             _value = value;
         }
 
         public override bool Equals(object obj)
         {
-            var other = obj as w<T>;
+            var other = obj as GroupKey<T>;
             return other != null && EqualityComparer<T>.Default.Equals(_value, other._value);
         }
 

@@ -26,7 +26,7 @@ namespace VoyageWPF.CompareCalculate
             RightNormalBorderIndex = -1;
         }
 
-        public void ChangeBordersIndex(int destIndex, DateTime? minBorder, DateTime? maxBorder)
+        public void ChangeBordersIndex(int sourceIndex, DateTime? minBorder, DateTime? maxBorder)
         {
             // The first call searches the whole list; later calls only scan forward from the
             // stored indexes, so ranges must not move backwards.

@@ -81,16 +81,16 @@ namespace VoyageWPF.DataAccess
             bytes = new byte[16];
             if (File.Exists(fileName))
             {
-                using (BinaryReader myBr = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read)))
+                using (BinaryReader reader = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read)))
                 {
-                    PersNum = myBr.ReadUInt16();
-                    DeviceTime = myBr.ReadUInt32();
-                    Reserve0 = myBr.ReadUInt32();
-                    Reserve1 = myBr.ReadUInt32();
-                    CRC16 = myBr.ReadUInt16();
+                    PersNum = reader.ReadUInt16();
+                    DeviceTime = reader.ReadUInt32();
+                    Reserve0 = reader.ReadUInt32();
+                    Reserve1 = reader.ReadUInt32();
+                    CRC16 = reader.ReadUInt16();
                     // Re-reads the same 16 bytes raw so CheckCrc works on the file contents.
-                    myBr.BaseStream.Seek(0, SeekOrigin.Begin);
-                    myBr.Read(bytes, 0, 16);
+                    reader.BaseStream.Seek(0, SeekOrigin.Begin);
+                    reader.Read(bytes, 0, 16);
                 }
             }
         }
@@ -100,17 +100,17 @@ namespace VoyageWPF.DataAccess
         {
             // FileMode.Open needs an existing file and overwrites its first 16 bytes without
             // truncating.
-            using (BinaryWriter myBw = new BinaryWriter(File.Open(fileName, FileMode.Open, FileAccess.Write)))
+            using (BinaryWriter writer = new BinaryWriter(File.Open(fileName, FileMode.Open, FileAccess.Write)))
             {
-                myBw.Write(PersNum); // Записываем личный номер
-                myBw.Write(DeviceTime); // Записываем время уч. устройства в File_Name_Dosh_
-                myBw.Write(Reserve0); // Записываем 0  в File_Name_Dosh_
-                myBw.Write(Reserve1);
+                writer.Write(PersNum); // Записываем личный номер
+                writer.Write(DeviceTime); // Записываем время уч. устройства в File_Name_Dosh_
+                writer.Write(Reserve0); // Записываем 0  в File_Name_Dosh_
+                writer.Write(Reserve1);
                 // The checksum is taken over the 14 bytes written above and stored high byte
                 // first, as CheckCrc reads it.
                 var data = BitConverter.GetBytes(PersNum).Concat(BitConverter.GetBytes(DeviceTime))
                     .Concat(BitConverter.GetBytes(Reserve0)).Concat(BitConverter.GetBytes(Reserve1)).ToArray();
-                myBw.Write(CRCMaker.Crc16(data, START_CRC).Reverse().ToArray()); // Записываем до-считанную контрольную сумму
+                writer.Write(CRCMaker.Crc16(data, START_CRC).Reverse().ToArray()); // Записываем до-считанную контрольную сумму
             }
         }
 
@@ -118,10 +118,10 @@ namespace VoyageWPF.DataAccess
         {
             if (bytes.Any()) 
             {
-                var man = CRCMaker.Crc16(bytes.Take(14).ToArray(), START_CRC);
+                var crc = CRCMaker.Crc16(bytes.Take(14).ToArray(), START_CRC);
                 // The checksum's first byte is matched against file byte 15 and its second against
                 // byte 14.
-                if (man[0] == CRC16r && man[1] == CRC16l)
+                if (crc[0] == CRC16r && crc[1] == CRC16l)
                     return true;
             }
             return false;

@@ -106,12 +106,12 @@ namespace VoyageWPF.DataAccess
                 return null;
             }
 
-            IEnumerable<FileInfoModel> maxMassStoreTimes = FileInfoItems.Where(it => it.NewEventModels.Any());
-            if (maxMassStoreTimes.Any())
+            IEnumerable<FileInfoModel> filesWithEvents = FileInfoItems.Where(it => it.NewEventModels.Any());
+            if (filesWithEvents.Any())
             {
                 // OrderBy is stable, so among equal MassStoreTime values the last one in list
                 // order wins.
-                return maxMassStoreTimes.OrderBy(it => it.MassStoreTime).Last();
+                return filesWithEvents.OrderBy(it => it.MassStoreTime).Last();
             }
             return null;
         }
@@ -124,18 +124,18 @@ namespace VoyageWPF.DataAccess
             }
 
             //search with events from route recorder bin file
-            var maxMassStoreTimes = FileInfoItems.Where(it => it.NewEventModels.Any()).ToList();
-            if (maxMassStoreTimes.Any())
+            var filesWithEvents = FileInfoItems.Where(it => it.NewEventModels.Any()).ToList();
+            if (filesWithEvents.Any())
             {
-                return maxMassStoreTimes.OrderBy(it => it.MassStoreTime).Last();
+                return filesWithEvents.OrderBy(it => it.MassStoreTime).Last();
             }
             else
             {
                 //search with events from database
-                maxMassStoreTimes = FileInfoItems.Where(it => it.EventModels.Any()).ToList();
-                if (maxMassStoreTimes.Any())
+                filesWithEvents = FileInfoItems.Where(it => it.EventModels.Any()).ToList();
+                if (filesWithEvents.Any())
                 {
-                    return maxMassStoreTimes.OrderBy(it => it.MassStoreTime).Last();
+                    return filesWithEvents.OrderBy(it => it.MassStoreTime).Last();
                 }
             }
             return null;
@@ -166,8 +166,7 @@ namespace VoyageWPF.DataAccess
                     //reading events
                     if (fileInfoModel.StartReadAfter != -1)
                     {
-                        long? lastDBRecNum = null;
-                        lastDBRecNum = fileInfoModel.StartReadAfter;
+                        long? lastDBRecNum = fileInfoModel.StartReadAfter;
                         // The newest stored event takes priority over StartReadAfter, which is
                         // used only while the file has no stored events yet.
                         if(fileInfoModel.EventModels.Any())
@@ -188,7 +187,7 @@ namespace VoyageWPF.DataAccess
                     }
 
                     // читаем записи файла
-                    for (int i = 0; i < ((reader.BaseStream.Length - 16) / 16 - startPosition); i++)
+                    for (int i = 0; i < ((reader.BaseStream.Length - 16) / REC_SIZE - startPosition); i++)
                     {
                         //read event
                         EventWPFModel eventModel = new EventWPFModel();
@@ -209,10 +208,8 @@ namespace VoyageWPF.DataAccess
             }
 
             // берем первую и последниюю записи с входного (файла устройства)
-            var firstInFile = getFirstRecord(reader, fileInfoModel);
-            long firstValue = firstInFile.RecNumber;
-            var lastInFile = getLastRecord(reader, fileInfoModel);
-            long lastValue = lastInFile.RecNumber;
+            long firstValue = getFirstRecord(reader, fileInfoModel).RecNumber;
+            long lastValue = getLastRecord(reader, fileInfoModel).RecNumber;
 
             // если последняя записть с устройства с таким же RecNum как в базе - то обновлений нет
             if (lastDBRecNum == lastValue)
@@ -240,7 +237,7 @@ namespace VoyageWPF.DataAccess
             var currentPage = firstValue + (lastValue - firstValue) / 2;
             while (firstValue < lastValue)
             {
-                reader.BaseStream.Seek(currentPage * 16, SeekOrigin.Begin);
+                reader.BaseStream.Seek(currentPage * REC_SIZE, SeekOrigin.Begin);
 
                 //Читаем запись
                 EventWPFModel eventModel = new EventWPFModel();
@@ -300,7 +297,7 @@ namespace VoyageWPF.DataAccess
         private EventWPFModel getLastRecord(BinaryReader reader, FileInfoModel fileInfoModel)
         {
             EventWPFModel eventModel = new EventWPFModel();
-            reader.BaseStream.Seek(reader.BaseStream.Length - 16, SeekOrigin.Begin);
+            reader.BaseStream.Seek(reader.BaseStream.Length - REC_SIZE, SeekOrigin.Begin);
             eventModel.ReadData(reader, fileInfoModel, RouteRecorderInfoManager.Instance.InfoFile);
             return eventModel;
         }

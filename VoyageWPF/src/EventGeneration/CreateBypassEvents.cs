@@ -53,8 +53,7 @@ namespace VoyageWPF.EventGeneration
                 //Ищем записи пропусков которые принадлежат текущему дню
                 // Each record carries the date of the day being built, so a window that starts
                 // after endDate is left out.
-                List<DayBypassRecordModel> TemprecordsList = tempRecords.Where(it => (new DateTime(it.Date.Ticks) + it.CrossTime <= endDate)).ToList();
-                records.AddRange(TemprecordsList);  //Сохранем все выбранные пропуска для соотвествующего кол-ва дней
+                records.AddRange(tempRecords.Where(it => (new DateTime(it.Date.Ticks) + it.CrossTime <= endDate)).ToList());  //Сохранем все выбранные пропуска для соотвествующего кол-ва дней
 
             }
 
@@ -90,8 +89,7 @@ namespace VoyageWPF.EventGeneration
 
             // The result is ordered by RecTime, so passes from different days and overnight
             // windows come out in time order.
-            DiffList<EventWPFModel> diffList = new DiffList<EventWPFModel>(EventWPFModelList.OrderBy(it => it.RecTime));
-            return diffList;
+            return new DiffList<EventWPFModel>(EventWPFModelList.OrderBy(it => it.RecTime));
         }
 
         /// <summary>
@@ -118,13 +116,10 @@ namespace VoyageWPF.EventGeneration
                 
             }
             //Выбираем уникальные
-            List<string> listMarkIds = 
-                markIds.GroupBy(p => new w<string>(p))
+            // Each Mark Id appears once, taken as the first item of its group.
+            return markIds.GroupBy(p => new GroupKey<string>(p))
             .Select(mygroup => mygroup.First())
                    .ToList();
-
-            // Each Mark Id appears once, taken as the first item of its group.
-            return listMarkIds;
         }
 
         /// <summary>
@@ -136,9 +131,7 @@ namespace VoyageWPF.EventGeneration
         public List<EventWPFModel> MixEvents(List<EventWPFModel> events, int mixCount)
         {
             // The list is returned ordered by RecTime; mixCount does not affect the result.
-            events = new List<EventWPFModel>(events.OrderBy(it => it.RecTime));
-
-            return events;
+            return new List<EventWPFModel>(events.OrderBy(it => it.RecTime));
         }
 
         /// <summary>

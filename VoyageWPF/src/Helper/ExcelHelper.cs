@@ -91,7 +91,7 @@ namespace VoyageWPF.Helper
             int currentRow = 0;
             for (int i = 0; i < scheduleDayModels.Count; i++)
             {
-                int currentColunt = 0;
+                int currentColumn = 0;
                 IRow row;
                 // Passings that fall on the following day are merged into the same-day list. The
                 // merged list is re-sorted by RealCrossTime so the table stays in chronological
@@ -113,34 +113,34 @@ namespace VoyageWPF.Helper
                 for (int j = 0; j < scheduleDayModels[i].SelectedRepeateRules.Count; j++)
                 {
                     var listDates = scheduleDayModels[i].SelectedRepeateRules[j].RepeateRule.DateRecord.ToList();
-                    currentColunt = 0;
+                    currentColumn = 0;
                     row = sheet.CreateRow(currentRow);
-                    var cellHeader1 = row.CreateCell(currentColunt);
-                    cellHeader1.CellStyle = cellStyleBold;
-                    cellHeader1.SetCellValue(scheduleDayModels[i].SelectedRepeateRules[j].RepeateRule.Name);
+                    var cell = row.CreateCell(currentColumn);
+                    cell.CellStyle = cellStyleBold;
+                    cell.SetCellValue(scheduleDayModels[i].SelectedRepeateRules[j].RepeateRule.Name);
 
                     ++currentRow;
-                    ++currentColunt;
+                    ++currentColumn;
                     
                     // The date list and its caption are written only when the rule has explicit
                     // dates. An empty list adds no rows at all, not even the blank separator.
                     if (listDates.Any())
                     {
-                        currentColunt = 0;
+                        currentColumn = 0;
                       row = sheet.CreateRow(currentRow);
-                      cellHeader1 = row.CreateCell(currentColunt);
-                      cellHeader1.SetCellValue("Список дат для данного расписания");
+                      cell = row.CreateCell(currentColumn);
+                      cell.SetCellValue("Список дат для данного расписания");
                       ++currentRow;
-                      ++currentColunt;
+                      ++currentColumn;
                       foreach (var date in listDates)
                       {
-                          currentColunt = 0;
+                          currentColumn = 0;
                           row = sheet.CreateRow(currentRow);
-                          cellHeader1 = row.CreateCell(currentColunt);
-                          cellHeader1.CellStyle = cellStyleBoldList;
-                          cellHeader1.SetCellValue(date.Date.ToShortDateString());
+                          cell = row.CreateCell(currentColumn);
+                          cell.CellStyle = cellStyleBoldList;
+                          cell.SetCellValue(date.Date.ToShortDateString());
                           ++currentRow;
-                          ++currentColunt;
+                          ++currentColumn;
                             
                       }
 // Leaves one blank row between the last date and whatever comes next.
@@ -155,13 +155,13 @@ namespace VoyageWPF.Helper
                         scheduleDayModels[i].SelectedRepeateRules[j].RepeateRule.Name ==
                         "Рабочие дни")
                     {
-                        currentColunt = 0;
+                        currentColumn = 0;
                         row = sheet.CreateRow(currentRow);
-                        cellHeader1 = row.CreateCell(currentColunt);
-                        cellHeader1.CellStyle = cellStyleBoldList;
-                        cellHeader1.SetCellValue("Список дней недели для данного расписания:");
+                        cell = row.CreateCell(currentColumn);
+                        cell.CellStyle = cellStyleBoldList;
+                        cell.SetCellValue("Список дней недели для данного расписания:");
                         ++currentRow;
-                        ++currentColunt;
+                        ++currentColumn;
 
                         var rule = scheduleDayModels[i].SelectedRepeateRules[j].RepeateRule;
                         // Selected days are joined in Monday-to-Sunday order, each with two
@@ -183,13 +183,13 @@ namespace VoyageWPF.Helper
                         if (rule.IsSunday)
                             weekDays += "  Воскресение";
 
-                        currentColunt = 0;
+                        currentColumn = 0;
                         row = sheet.CreateRow(currentRow);
-                        cellHeader1 = row.CreateCell(currentColunt);
-                        cellHeader1.CellStyle = cellStyleBoldList;
-                        cellHeader1.SetCellValue(weekDays);
+                        cell = row.CreateCell(currentColumn);
+                        cell.CellStyle = cellStyleBoldList;
+                        cell.SetCellValue(weekDays);
                         ++currentRow;
-                        ++currentColunt;
+                        ++currentColumn;
                
                     }
                 }
@@ -197,25 +197,25 @@ namespace VoyageWPF.Helper
 
                 // The points table header is written once per schedule, after all of its rules,
                 // even when the points list is empty.
-                currentColunt = 0;
+                currentColumn = 0;
                 row = sheet.CreateRow(currentRow);
-                var headerCell1 = row.CreateCell(currentColunt++);
-                headerCell1.CellStyle = cellStyleHeaderPoints;
-                headerCell1.SetCellValue("Время посещения точки");
-                headerCell1 = row.CreateCell(currentColunt++);
-                headerCell1.CellStyle = cellStyleHeaderPoints;
-                headerCell1.SetCellValue("Описание точки");
+                var headerCell = row.CreateCell(currentColumn++);
+                headerCell.CellStyle = cellStyleHeaderPoints;
+                headerCell.SetCellValue("Время посещения точки");
+                headerCell = row.CreateCell(currentColumn++);
+                headerCell.CellStyle = cellStyleHeaderPoints;
+                headerCell.SetCellValue("Описание точки");
                 ++currentRow;
 
                 for (int j = 0; j < points.Count; j++)
                 {
-                    currentColunt = 0;
+                    currentColumn = 0;
                     row = sheet.CreateRow(currentRow);
-                    var cell = row.CreateCell(currentColunt++);
+                    var cell = row.CreateCell(currentColumn++);
                     cell.CellStyle = cellStyle;
                     cell.SetCellValue(points[j].CrossingTime);
 
-                    cell = row.CreateCell(currentColunt++);
+                    cell = row.CreateCell(currentColumn++);
                     cell.CellStyle = cellStyle;
                     cell.SetCellValue(points[j].PointName);
 

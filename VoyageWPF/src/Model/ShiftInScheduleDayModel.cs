@@ -276,7 +276,7 @@ namespace VoyageWPF.Model
             // IsChecked is not set here, so building the defaults publishes no events and every
             // rule starts unchecked. The holiday and fixed-list rules have all seven weekday flags
             // false, and no rule gets a DateList.
-            var result = new List<RepeateRuleModel>()
+            return new List<RepeateRuleModel>()
             {
                 new RepeateRuleModel()
                 {
@@ -299,7 +299,6 @@ namespace VoyageWPF.Model
                     Name ="Фиксированный список", IsMonday = false, IsTuesday = false, IsWednesday = false,IsThursday = false,IsFriday = false,IsSaturday = false,IsSunday = false, ScheduleDayId = scheduleDayId
                 },
             };
-            return result;
         }
     }
 

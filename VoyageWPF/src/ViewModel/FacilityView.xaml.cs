@@ -268,7 +268,7 @@ namespace VoyageWPF.ViewModel
         private void StationInfoChanged()
         {
             if (_selectedStationInfo == null) return;
-            FacilityItems = new ObservableCollection<FacilityModel>(_facilityRepository.GetAllByStationInfoId(_selectedStationInfo.Id).Select(ModelMapper.FacilityModelToModel));
+            FacilityItems = new ObservableCollection<FacilityModel>(_facilityRepository.GetAllByStationInfoId(_selectedStationInfo.Id).Select(ModelMapper.FacilityToModel));
             // An empty list clears SelectedFacility.
             SelectedFacility = FacilityItems.FirstOrDefault();
         }

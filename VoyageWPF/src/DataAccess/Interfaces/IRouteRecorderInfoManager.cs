@@ -1,7 +1,7 @@
 using System;
 using VoyageWPF.Model;
 using VoyageWPF.Model.Enums;
-using RouteRecorderDriveInfo = System.IO.DriveInfo;
+using System.IO;
 
 namespace VoyageWPF.DataAccess.Interfaces
 {
@@ -17,7 +17,7 @@ namespace VoyageWPF.DataAccess.Interfaces
 
         bool IsConnected { get; }
 
-        RouteRecorderDriveInfo RouteRecorderDriveInfo { get; }
+        DriveInfo RouteRecorderDriveInfo { get; }
 
         /// <summary>
         /// Returns whether the connection succeeded. The view model calls this on each timer tick

@@ -91,7 +91,7 @@ namespace VoyageWPF.Model.Mappers
             return new StationInfo { Id = model.Id, Name = model.Name };
         }
 
-        public static FacilityModel FacilityModelToModel(Facility entity)
+        public static FacilityModel FacilityToModel(Facility entity)
         {
             var model = new FacilityModel
             {

@@ -15,7 +15,7 @@ namespace VoyageWPF.View.EventsViews
 
 			// Groups the grid rows by facility and then by record time, sorting ascending by time
 			// within each group. This is the same setup as FullReportView.
-			var view = (CollectionView)CollectionViewSource.GetDefaultView(grid2.Items);
+			var view = (CollectionView)CollectionViewSource.GetDefaultView(eventsGrid.Items);
 			view.GroupDescriptions.Add(new PropertyGroupDescription("FacilityName", new RelativeDateValueConverter()));
 			view.GroupDescriptions.Add(new PropertyGroupDescription("RecTime", new RelativeDateValueConverter()));
 			view.SortDescriptions.Add(new SortDescription("RecTime", ListSortDirection.Ascending));

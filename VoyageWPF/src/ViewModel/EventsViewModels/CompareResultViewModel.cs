@@ -344,7 +344,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                 // SelectedFacility then reruns the comparison for it.
                 if (_selectedStationInfoModel != null)
                     FacilityItems = new ObservableCollection<FacilityModel>(_facilityRepository
-                    .GetAllByStationInfoId(_selectedStationInfoModel.Id).Select(ModelMapper.FacilityModelToModel));
+                    .GetAllByStationInfoId(_selectedStationInfoModel.Id).Select(ModelMapper.FacilityToModel));
                 SelectedFacility = _facilityItems.FirstOrDefault();
             }
         }
@@ -1322,7 +1322,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                 _eventModelRepository = new EventModelRepository(DBManager.VoyageEntities);
                 _stationInfoRepository = new StationInfoRepository(DBManager.VoyageEntities);
                 _stationInfoItems = new ObservableCollection<StationInfoModel>(_stationInfoRepository.GetAll().Select(ModelMapper.StationInfoToModel));
-                _allFacilities = _facilityRepository.GetAll().Select(ModelMapper.FacilityModelToModel).ToList();
+                _allFacilities = _facilityRepository.GetAll().Select(ModelMapper.FacilityToModel).ToList();
                 // The first station is set through the field, not the setter, so no comparison
                 // runs while loading.
                 if (_stationInfoItems.Any())
