@@ -347,7 +347,7 @@ namespace VoyageWPF.ViewModel
         /// takes effect here. saveCommandExecute reports its own errors, so those never reach the
         /// catch below.
         /// </summary>
-        private void saveAsDatabaseCommand(object obj)
+        private void saveAsDatabaseCommandExecute(object obj)
         {
 
             var saveFileDialog = new SaveFileDialog()
@@ -515,8 +515,7 @@ namespace VoyageWPF.ViewModel
                 else
                     return;
 
-                List<ScheduleDayModel> localList = _selectedFacility.ScheduleDayModels;
-                ExcelHelper.CreateExcelFromScheduleDayList(localList, "Расписание", strFileName, ExtendedGrid.Classes.ExcelTableStyle.Blue, false, false);
+                ExcelHelper.CreateExcelFromScheduleDayList(_selectedFacility.ScheduleDayModels, "Расписание", strFileName, ExtendedGrid.Classes.ExcelTableStyle.Blue, false, false);
             });
         }
 
@@ -551,8 +550,7 @@ namespace VoyageWPF.ViewModel
 
                 // A single selected schedule is wrapped in a list so the same exporter can be
                 // reused.
-                List<ScheduleDayModel> localList = new List<ScheduleDayModel>() { ScheduleDayList.SelectedScheduleDay };
-                ExcelHelper.CreateExcelFromScheduleDayList(localList, "Расписание", strFileName, ExtendedGrid.Classes.ExcelTableStyle.Blue, false, false);
+                ExcelHelper.CreateExcelFromScheduleDayList(new List<ScheduleDayModel>() { ScheduleDayList.SelectedScheduleDay }, "Расписание", strFileName, ExtendedGrid.Classes.ExcelTableStyle.Blue, false, false);
             });
         }
 
@@ -566,7 +564,7 @@ namespace VoyageWPF.ViewModel
         public MainViewModel(IEventAggregator eventAggregator):base(eventAggregator)
         {
             SaveCommand = new RelayCommand(saveCommandExecute, isDatabaseConnected);
-            SaveAsDatabaseCommand = new RelayCommand(saveAsDatabaseCommand, isDatabaseConnected);
+            SaveAsDatabaseCommand = new RelayCommand(saveAsDatabaseCommandExecute, isDatabaseConnected);
             CreateDatabaseCommand = new RelayCommand(createDatabaseCommandExecute);
             OpenDatabaseCommand = new RelayCommand(openDatabaseExecute);
             ChangePointDictionaryCommand = new RelayCommand(changePointDictionary, isDatabaseConnected);

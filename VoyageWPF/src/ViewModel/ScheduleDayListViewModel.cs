@@ -108,8 +108,7 @@ namespace VoyageWPF.ViewModel
                 // The default repeat rules are built from this Id before anything is saved, so
                 // they take whatever Id a new model carries.
                 var newSchedule = _scheduleDayList.Last();
-                var listOfDefaultRepeateRuleModel = RepeateRuleModel.GetDefaultItems(newSchedule.Id);
-                newSchedule.RepeateRules = new List<RepeateRuleModel>(listOfDefaultRepeateRuleModel);
+                newSchedule.RepeateRules = new List<RepeateRuleModel>(RepeateRuleModel.GetDefaultItems(newSchedule.Id));
                 SelectedScheduleDay = ScheduleDayList.Last();
                 // The facility gets a fresh copy of the list, so later additions to
                 // ScheduleDayList do not reach it until the next add.
@@ -180,7 +179,7 @@ namespace VoyageWPF.ViewModel
             var dateRecordRepository = new DateRecordRepository(DBManager.VoyageEntities);
             var allRuleByScheduleDayId = _repeateRuleRepository.GetAllByScheduleDayId(SelectedScheduleDay.Id);
             // DateRecord rows hang off the repeat rules, so they must go before the rules are
-            // deleted at line 175.
+            // deleted below.
             foreach(var rule in allRuleByScheduleDayId) // удаление всех записей из DateRecord
             {
                 dateRecordRepository.DeleteAllByRepeateRule(rule.Id);

@@ -144,9 +144,9 @@ namespace VoyageWPF.ViewModel
         {
             // Deletion rebuilds the timeline from the unselected events and then syncs the model,
             // so the removed items leave the day too.
-            var TimelineEvents =
+            var events =
                 TimeLine.TimelineEvents.Where(it => it.Selected == false).ToList();
-            TimeLine.ResetEvents(TimelineEvents, adjustDates: true);
+            TimeLine.ResetEvents(events, adjustDates: true);
             TimeLineOnTimelineUpdated(null, EventArgs.Empty);
         }
 
@@ -186,13 +186,12 @@ namespace VoyageWPF.ViewModel
 
             foreach (RepeateRuleModel item in RepeateRules)
             {
-                var r = item;
-                if (r.IsChecked)
+                if (item.IsChecked)
                 {
                     var selectedRepeateRule = new ScheduleDayRepeateRule
                     {
                         Id = Guid.NewGuid(),
-                        RepateRuleId = r.Id,
+                        RepateRuleId = item.Id,
                         ScheduleDayId = _scheduleDayModel.Id
                     };
                     _scheduleDayModel.SelectedRepeateRules.Add(selectedRepeateRule);
@@ -202,8 +201,7 @@ namespace VoyageWPF.ViewModel
 
             foreach (RepeateRuleModel item in RepeateRules)
             {
-                var r = item;
-                _repeateRuleRepository.Save(r.RepeateRuleModelToEntity());
+                _repeateRuleRepository.Save(item.RepeateRuleModelToEntity());
             }
 
             //save IfDateOutOfRange repeate rule
@@ -226,10 +224,9 @@ namespace VoyageWPF.ViewModel
 
             foreach (DateRecord item in DateListPicker.DateList)
             {
-                var r = item;
                 // All dates in the picker are tied to the rule now active before they are written
                 // or deleted.
-                if (r.RepeateRuleId != _selectedRepeateRule.Id) r.RepeateRuleId = _selectedRepeateRule.Id;
+                if (item.RepeateRuleId != _selectedRepeateRule.Id) item.RepeateRuleId = _selectedRepeateRule.Id;
             }
 
             IDateRecordRepository dateRecordRepository;
@@ -629,11 +626,11 @@ namespace VoyageWPF.ViewModel
 
         private ShiftInScheduleDayModel eventToShiftInScheduleDayModel(TimelineEvent timelineEvent)
         {
-            var shiftM = (ShiftInScheduleDayModel)timelineEvent.Tag;
+            var shift = (ShiftInScheduleDayModel)timelineEvent.Tag;
             // Seconds from MinDateTime. For example, a 10:30 start with an 08:00 minimum gives
             // 9000.
-            shiftM.StartFromInSeconds = (long)new TimeSpan(timelineEvent.StartDate.Ticks - TimeLine.MinDateTime.Ticks).TotalSeconds;
-            return shiftM;
+            shift.StartFromInSeconds = (long)new TimeSpan(timelineEvent.StartDate.Ticks - TimeLine.MinDateTime.Ticks).TotalSeconds;
+            return shift;
         }
 
         private ScheduleInScheduleDayModel eventToScheduleInScheduleDayModel(TimelineEvent timelineEvent)
@@ -865,8 +862,7 @@ namespace VoyageWPF.ViewModel
                 newEvent.Tag = pointModel;
             }
 
-            bool canLocateEvent = this.canLocateEvent(events, newEvent);
-            if (!canLocateEvent)
+            if (!canLocateEvent(events, newEvent))
             {
                 MessageBox.Show("График маршрутов не могут пересекаться");
             }

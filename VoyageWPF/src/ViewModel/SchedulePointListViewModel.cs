@@ -122,7 +122,7 @@ namespace VoyageWPF.ViewModel
 
 
 
-                createScheduleView.DataContext = createScheduleViewModel as CreateScheduleViewModel;
+                createScheduleView.DataContext = createScheduleViewModel;
                 createScheduleView.ShowDialog();
 
                 // Only a normal close of the dialog adds the schedule; cancelling leaves the list
@@ -145,8 +145,7 @@ namespace VoyageWPF.ViewModel
         private bool canAddScheduleExecute(Object obj)
         {
 
-            bool canExecute = DBManager.IsConnected && _selectedFacility != null;
-            return canExecute;
+            return DBManager.IsConnected && _selectedFacility != null;
         }
         #endregion
 
@@ -159,7 +158,7 @@ namespace VoyageWPF.ViewModel
             CreateScheduleViewModel createScheduleViewModel = new CreateScheduleViewModel(_selectedSchedule);
 
 
-            createScheduleView.DataContext = createScheduleViewModel as CreateScheduleViewModel;
+            createScheduleView.DataContext = createScheduleViewModel;
             createScheduleView.ShowDialog();
 
             if (createScheduleViewModel.IsNormalClosed)
@@ -176,9 +175,7 @@ namespace VoyageWPF.ViewModel
         private bool canEditScheduleExecute(Object obj)
         {
 
-            bool canExecute = SelectedSchedule != null;
-
-            return canExecute;
+            return SelectedSchedule != null;
         }
         #endregion
 
@@ -258,10 +255,8 @@ namespace VoyageWPF.ViewModel
 
             // Also asks the recorder manager for its latest file, so this check does that work on
             // each CanExecute query.
-            bool canExecute = RouteRecorderInfoManager.Instance.IsConnected && DBManager.IsConnected && _selectedFacility != null &&
-                              routeManager.GetLatestFileInfoWithNewRecords() != null;
-
-            return canExecute;
+            return RouteRecorderInfoManager.Instance.IsConnected && DBManager.IsConnected && _selectedFacility != null &&
+                   routeManager.GetLatestFileInfoWithNewRecords() != null;
         }
 
 
@@ -276,7 +271,7 @@ namespace VoyageWPF.ViewModel
             SelectPointInfoFromEventsView selectPointInfoFromEventsView = new SelectPointInfoFromEventsView();
             SelectPointInfoFromEventsViewModel selectPointInfoFromEventsViewModel = new SelectPointInfoFromEventsViewModel(EventAggregator);
 
-            selectPointInfoFromEventsView.DataContext = selectPointInfoFromEventsViewModel as SelectPointInfoFromEventsViewModel;
+            selectPointInfoFromEventsView.DataContext = selectPointInfoFromEventsViewModel;
             selectPointInfoFromEventsView.ShowDialog();
 
 
@@ -338,9 +333,7 @@ namespace VoyageWPF.ViewModel
         private bool canCreateScheduleByPointListCommandExecute(Object obj)
         {
 
-            bool canExecute = RouteRecorderInfoManager.Instance.IsConnected && DBManager.IsConnected && _selectedFacility != null;
-
-            return canExecute;
+            return RouteRecorderInfoManager.Instance.IsConnected && DBManager.IsConnected && _selectedFacility != null;
         }
 
 

@@ -24,7 +24,7 @@ namespace VoyageWPF.ViewModel
     class ScheduleViewModel : ViewModelBase, IDropTarget
     {
 
-        IScheduleRepository _schedulRepository;
+        IScheduleRepository _scheduleRepository;
         ISchedulePointRepository _schedulePointRepository;
         ScheduleModel _sModel;
         FacilityModel _selectedFacility;
@@ -203,7 +203,7 @@ namespace VoyageWPF.ViewModel
         /// </summary>
         public void InitializeData()
         {
-            _schedulRepository = new ScheduleRepository(DBManager.VoyageEntities);
+            _scheduleRepository = new ScheduleRepository(DBManager.VoyageEntities);
             _schedulePointRepository = new SchedulePointRepository(DBManager.VoyageEntities);            
                 
              if (TimeLine == null)
@@ -328,7 +328,7 @@ namespace VoyageWPF.ViewModel
 
         private void saveSchedule()
         {
-            _schedulRepository.Save(_scheduleModel.ScheduleModelToEntity());
+            _scheduleRepository.Save(_scheduleModel.ScheduleModelToEntity());
          
         }
 
@@ -383,9 +383,8 @@ namespace VoyageWPF.ViewModel
             // Mouse capture is taken while the pointer position is read relative to the timeline,
             // so the X coordinate can be converted into an offset from the first visible time.
             TimeLine.CaptureMouse();
-            var p = Mouse.GetPosition(TimeLine);
-            var x = p.X;
-            var time = TimeLine.MainBand.M_calc.PixelsToTimeSpan(x);
+            var position = Mouse.GetPosition(TimeLine);
+            var time = TimeLine.MainBand.M_calc.PixelsToTimeSpan(position.X);
 
             TimeLine.ReleaseMouseCapture();
 

@@ -470,8 +470,8 @@ namespace VoyageWPF.ViewModel.EventsViewModels
         private void getFullReportCommandExecute(object obj)
         {
             var dlg = new FullReportView();
-            var VemModel = new FullReportViewModel(EventAggregator, getFullReportEvents());
-            dlg.DataContext = VemModel;
+            var viewModel = new FullReportViewModel(EventAggregator, getFullReportEvents());
+            dlg.DataContext = viewModel;
             dlg.ShowDialog();
         }
         private bool canGetFullReportCommandExecute(object obj)
@@ -614,9 +614,9 @@ namespace VoyageWPF.ViewModel.EventsViewModels
         public ICommand ShowReportWithoutCompareCommand { get; set; }
         private void showReportWithoutCompareCommandExecute(object obj)
         {
-            var VemModel = new CompareWithoutScheduleViewModel();
+            var viewModel = new CompareWithoutScheduleViewModel();
             var dlg = new CompareWithoutScheduleView();
-            dlg.DataContext = VemModel;
+            dlg.DataContext = viewModel;
             dlg.ShowDialog();
         }
 
@@ -870,7 +870,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
             foreach (var distinctBypassEvent in distinctBypassEvents)
             {
                 entryCount = newEvents.Count(it => it.MarkId == distinctBypassEvent.MarkId);
-                result += ((double)entryCount / (double)newEventsCount);
+                result += ((double)entryCount / newEventsCount);
             }
             return result;
         }
@@ -903,7 +903,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
             {
                 return;
             }
-            var res = RouteRecorderDevicesManager.Instance;
+            var devicesManager = RouteRecorderDevicesManager.Instance;
             var now = DateTime.Now;
             var nowWithoutTime = new DateTime(now.Year, now.Month, now.Day, 0, 0, 0);
             switch (_selectedCompareRange)
@@ -912,16 +912,15 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                     #region Newest
 
                     _dest = new DiffList<EventWPFModel>();
-                    foreach (FileInfoModel t in res.FileInfoItems)
+                    foreach (FileInfoModel fileInfo in devicesManager.FileInfoItems)
                     {
-                        var tmpSource = t;
-                        if (tmpSource.NewEventModels.Any(it => it.FacilityId == _selectedFacility.Id))
+                        if (fileInfo.NewEventModels.Any(it => it.FacilityId == _selectedFacility.Id))
                         {
                             // Marks the whole file's new events as Delete, including those of
                             // other facilities, before the selected facility's events are taken.
-                            tmpSource.NewEventModels.ForEach(it => it.DiffStatus = DiffResultSpanStatus.Delete);
+                            fileInfo.NewEventModels.ForEach(it => it.DiffStatus = DiffResultSpanStatus.Delete);
                             _dest.AddRange(
-                                tmpSource.NewEventModels.Where(it => it.FacilityId == _selectedFacility.Id));
+                                fileInfo.NewEventModels.Where(it => it.FacilityId == _selectedFacility.Id));
                         }
                     }
 
@@ -937,10 +936,9 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                     // from the current time. The query starts one day before the range start;
                     // results are trimmed to _rangeCompareFromDate later in getCompareReport.
                     _rangeCompareFromDate = nowWithoutTime - new TimeSpan(30, 0, 0, 0);
-                    foreach (FileInfoModel t in res.FileInfoItems)
+                    foreach (FileInfoModel fileInfo in devicesManager.FileInfoItems)
                     {
-                        var tmpSource = t;
-                        var compareList = tmpSource.GetEventsByDateRange(nowWithoutTime - new TimeSpan(31, 0, 0, 0),
+                        var compareList = fileInfo.GetEventsByDateRange(nowWithoutTime - new TimeSpan(31, 0, 0, 0),
                             nowWithoutTime.AddDays(1));
 
                         // A file contributes only if it holds at least one event of the facility.
@@ -958,10 +956,9 @@ namespace VoyageWPF.ViewModel.EventsViewModels
 
                     _dest = new DiffList<EventWPFModel>();
                     _rangeCompareFromDate = nowWithoutTime - new TimeSpan(90, 0, 0, 0);
-                    foreach (FileInfoModel t in res.FileInfoItems)
+                    foreach (FileInfoModel fileInfo in devicesManager.FileInfoItems)
                     {
-                        var tmpSource = t;
-                        var compareList = tmpSource.GetEventsByDateRange(_rangeCompareFromDate.AddDays(-1),
+                        var compareList = fileInfo.GetEventsByDateRange(_rangeCompareFromDate.AddDays(-1),
                             nowWithoutTime.AddDays(1));
 
                         if (compareList.Any(it => it.FacilityId == _selectedFacility.Id))
@@ -977,10 +974,9 @@ namespace VoyageWPF.ViewModel.EventsViewModels
 
                     _dest = new DiffList<EventWPFModel>();
                     _rangeCompareFromDate = nowWithoutTime - new TimeSpan(180, 0, 0, 0);
-                    foreach (FileInfoModel t in res.FileInfoItems)
+                    foreach (FileInfoModel fileInfo in devicesManager.FileInfoItems)
                     {
-                        var tmpSource = t;
-                        var compareList = tmpSource.GetEventsByDateRange(_rangeCompareFromDate.AddDays(-1),
+                        var compareList = fileInfo.GetEventsByDateRange(_rangeCompareFromDate.AddDays(-1),
                             nowWithoutTime.AddDays(1));
 
                         if (compareList.Any(it => it.FacilityId == _selectedFacility.Id))
@@ -1005,11 +1001,10 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                         RaisePropertyChanged(() => RangeCompareFromDate);
                     }
                     _dest = new DiffList<EventWPFModel>();
-                    foreach (FileInfoModel t in res.FileInfoItems)
+                    foreach (FileInfoModel fileInfo in devicesManager.FileInfoItems)
                     {
-                        var tmpSource = t;
                         // The query is widened by one day on each side of the user's dates.
-                        var compareList = tmpSource.GetEventsByDateRange(RangeCompareFromDate.AddDays(-1),
+                        var compareList = fileInfo.GetEventsByDateRange(RangeCompareFromDate.AddDays(-1),
                             RangeCompareByDate.AddDays(1));
                         if (compareList.Any(it => it.FacilityId == _selectedFacility.Id))
                             _dest.AddRange(compareList);
@@ -1143,27 +1138,27 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                     // Looks ahead at most nine rows.
                     for (; j < events.Count && j < i + 10; j++)
                     {
-                        var item1 = events[j];
+                        var laterItem = events[j];
 
                         // Когда удаленное событие в графике является добавленным событием в БД
                         if (item.DiffStatus == DiffResultSpanStatus.DeleteSource)
                         {
                             // An OK row qualifies regardless of its mark, as long as it is within
                             // 20 minutes.
-                            if ((item.MarkId == item1.MarkId && item1.DiffStatus == DiffResultSpanStatus.DeleteDestination
-                                || item1.DiffStatus == DiffResultSpanStatus.OK)
-                                && Math.Abs(item.RecTime.Ticks - item1.RecTime.Ticks) <= new TimeSpan(0, 0, 20, 0).Ticks)
+                            if ((item.MarkId == laterItem.MarkId && laterItem.DiffStatus == DiffResultSpanStatus.DeleteDestination
+                                || laterItem.DiffStatus == DiffResultSpanStatus.OK)
+                                && Math.Abs(item.RecTime.Ticks - laterItem.RecTime.Ticks) <= new TimeSpan(0, 0, 20, 0).Ticks)
                             {
-                                item1.DiffStatus = DiffResultSpanStatus.OK;
-                                item1.ScheduleActualStartTime = item.ScheduleActualStartTime;
-                                item1.ScheduleActualEndTime = item.ScheduleActualEndTime;
-                                item1.RecTime = item.RecTime;
+                                laterItem.DiffStatus = DiffResultSpanStatus.OK;
+                                laterItem.ScheduleActualStartTime = item.ScheduleActualStartTime;
+                                laterItem.ScheduleActualEndTime = item.ScheduleActualEndTime;
+                                laterItem.RecTime = item.RecTime;
                                 changedEvents.Add(item);
                                 // A visit one minute or less from the window start turns the pair
                                 // into NoChange.
-                                if (Math.Abs((item1.ScheduleActualStartTime.Value - item.RecTime).TotalMinutes) <= 1)
+                                if (Math.Abs((laterItem.ScheduleActualStartTime.Value - item.RecTime).TotalMinutes) <= 1)
                                 {
-                                    item1.DiffStatus = DiffResultSpanStatus.NoChange;
+                                    laterItem.DiffStatus = DiffResultSpanStatus.NoChange;
                                 }
                                 break;
                             }
@@ -1171,15 +1166,15 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                         // Когда удаленное событие в БД является добавленным событием в графике
                         if (item.DiffStatus == DiffResultSpanStatus.DeleteDestination)
                         {
-                            if ((item.MarkId == item1.MarkId && item1.DiffStatus == DiffResultSpanStatus.DeleteSource
-                                && Math.Abs(item.RecTime.Ticks - item1.RecTime.Ticks) <= new TimeSpan(0, 0, 20, 0).Ticks))
+                            if ((item.MarkId == laterItem.MarkId && laterItem.DiffStatus == DiffResultSpanStatus.DeleteSource
+                                && Math.Abs(item.RecTime.Ticks - laterItem.RecTime.Ticks) <= new TimeSpan(0, 0, 20, 0).Ticks))
                             {
-                                item1.DiffStatus = DiffResultSpanStatus.OK;
-                                item1.RecTime = new DateTime(item.RecTime.Ticks);
+                                laterItem.DiffStatus = DiffResultSpanStatus.OK;
+                                laterItem.RecTime = new DateTime(item.RecTime.Ticks);
                                 changedEvents.Add(item);
-                                if (Math.Abs((item1.ScheduleActualStartTime.Value - item.RecTime).TotalMinutes) <= 1)
+                                if (Math.Abs((laterItem.ScheduleActualStartTime.Value - item.RecTime).TotalMinutes) <= 1)
                                 {
-                                    item1.DiffStatus = DiffResultSpanStatus.NoChange;
+                                    laterItem.DiffStatus = DiffResultSpanStatus.NoChange;
                                 }
                                 break;
                             }
@@ -1221,7 +1216,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
             #endregion Корректировка исходного события
 
             changedEvents.Clear();
-            var tw = new TimeSpan(0, 1, 0, 0);
+            var neighborhood = new TimeSpan(0, 1, 0, 0);
 
             i = 0;
             for (; i < events.Count; i++)
@@ -1231,7 +1226,7 @@ namespace VoyageWPF.ViewModel.EventsViewModels
                     // The window is one hour each way. The match is marked for removal even when
                     // it is further than 40 minutes away, but only matches within 40 minutes make
                     // the row OK and copy the schedule times.
-                    var nearestIndex = getNearestDeleateSourcePoint(events, i, tw);
+                    var nearestIndex = getNearestDeleateSourcePoint(events, i, neighborhood);
                     if (nearestIndex == -1)
                         continue;
                     changedEvents.Add(events[nearestIndex]);
@@ -1423,17 +1418,14 @@ namespace VoyageWPF.ViewModel.EventsViewModels
             // Writes to text.txt in the working directory and replaces any earlier file.
             using (StreamWriter sw = File.CreateText("text.txt"))
             {
-                EventWPFModel eventVM;
                 foreach (var item in source)
                 {
-                    eventVM = item;
-                    sw.WriteLine(string.Format("{0} - {1}", eventVM.MarkDescription, eventVM.RecTime));
+                    sw.WriteLine(string.Format("{0} - {1}", item.MarkDescription, item.RecTime));
                 }
                 sw.WriteLine("************************************");
                 foreach (var item in dest)
                 {
-                    eventVM = item;
-                    sw.WriteLine(string.Format("{0} - {1}", eventVM.MarkDescription, eventVM.RecTime));
+                    sw.WriteLine(string.Format("{0} - {1}", item.MarkDescription, item.RecTime));
                 }
             }
         }
